@@ -1,0 +1,14 @@
+using LorleRel.UnitData;
+
+namespace LorleRel.User {
+    public class BaseActionLengths {
+        /// <summary>
+        /// This stays null unless a subclass constructor assigns it.
+        /// </summary>
+        public ActionLengthRef[] ActionLengths;
+
+        public BaseActionLengths() {
+
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using LorleRel.UnitData;
+
+namespace LorleRel.User {
+	public class BaseActionLengthsJJBA : BaseActionLengths {
+		public BaseActionLengthsJJBA() {
+			// This is an empty array rather than null, so loops over it simply do nothing.
+			ActionLengths = new ActionLengthRef[0];
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using System.Windows.Forms;
+using ObreLor.Forms.Pop;
+using ObreLor.Forms.Pop.Description;
+using ObreLor.Utility;
+
+namespace ObreLor.Controls
+{
+    /// <summary>
+    /// Ranged edits a span of bits; ByValues picks from named values.
+    /// </summary>
+    public enum BitEditMode
+    {
+        Ranged, ByValues
+    }
+    /// <summary>
+    /// Source of a change, letting handlers tell user input from programmatic updates.
+    /// </summary>
+    public enum BitEditChange
+    {
+        Private, Input, ValueSet
+    }
+}

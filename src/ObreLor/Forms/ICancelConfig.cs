@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+using ObreLor.Supplement;
+using ObreLor.Utility;
+
+namespace ObreLor.Forms
+{
+    /// <summary>
+    /// Configuration exposing a 16-bit spec value for a cancel setting.
+    /// </summary>
+    internal interface ICancelConfig
+    {
+        ushort SpecValue { get; }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using ObreLor.Utility;
+
+namespace ObreLor.Forms.Verification
+{
+    /// <summary>
+    /// Tracks unsaved changes; SuspendPendingUpdate stops changes from setting Pending while set.
+    /// </summary>
+    public interface IVerification
+    {
+        bool Pending { get; set; }
+        bool SuspendPendingUpdate { get; set; }
+    }
+    /// <summary>
+    /// NoUpdate means the check passed without requiring a save.
+    /// </summary>
+    public enum VerifyResult
+    {
+        OK, Cancel, NoUpdate
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+
+namespace ObreLor.GameData.Parameters
+{
+    /// <summary>
+    /// Collects unused address ranges in two separate lists, program and user.
+    /// </summary>
+    public class ParamRecord
+    {
+        private List<uint[]> unusedProgram;
+        private List<uint[]> unusedUser;        
+
+        public List<uint[]> UnusedProgram
+        {
+            get { return unusedProgram; }
+        }
+
+        public List<uint[]> UnusedUser
+        {
+            get { return unusedUser; }
+        }
+
+        public ParamRecord()
+        {
+            unusedProgram = new List<uint[]>();
+            unusedUser = new List<uint[]>();
+        }
+
+        public void AddUnusedUser(uint start, uint end)
+        {
+            AddRange(unusedUser, start, end);
+        }
+
+        public void AddUnusedProgram(uint start, uint end)
+        {
+            AddRange(unusedProgram, start, end);
+        }
+
+        /// <summary>
+        /// Each range is stored as a two-element { start, end } array as given, with no ordering,
+        /// overlap or duplicate check.
+        /// </summary>
+        private void AddRange(List<uint[]> target, uint start, uint end)
+        {
+            target.Add(new uint[] { start, end });
+        }
+    }
+}

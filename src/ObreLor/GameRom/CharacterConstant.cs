@@ -1,0 +1,23 @@
+using System.Windows;
+using ObreLor.Controls.Sprites;
+using ObreLor.Data;
+using ObreLor.GameData;
+using ObreLor.Sprite;
+using ObreLor.Supplement;
+using Controller.Memory;
+using Controller.Memory.Array;
+using Controller.Memory.Section;
+using Controller.Memory.Streams;
+using ObreLor.Utility;
+
+namespace ObreLor.GameRom
+{
+    /// <summary>
+    /// Attack buttons: light, medium and heavy punch and kick.
+    /// </summary>
+    public enum CharacterButton { LP, MP, HP, LK, MK, HK }
+    /// <summary>
+    /// Joystick directions up, down, left and right.
+    /// </summary>
+    public enum CharacterDirectional { U, D, L, R }
+}

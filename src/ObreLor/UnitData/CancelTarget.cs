@@ -1,0 +1,8 @@
+namespace ObreLor.UnitData
+{
+    public enum CancelTarget
+    {
+        Target = 0,
+        Any = 1
+    }
+}

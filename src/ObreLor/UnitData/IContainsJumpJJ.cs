@@ -1,0 +1,7 @@
+namespace ObreLor.UnitData
+{
+    public interface IContainsJumpJJ
+    {
+        uint JumpAddress { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ObreLor.UnitData
+{
+    public interface IUsesAllCollision
+    {
+        uint AllCollisionIndex { get; set; }
+    }
+}

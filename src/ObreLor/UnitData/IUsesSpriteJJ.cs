@@ -1,0 +1,7 @@
+namespace ObreLor.UnitData
+{
+    public interface IUsesSpriteJJ
+    {
+        uint SpriteAddress { get; set; }
+    }
+}
