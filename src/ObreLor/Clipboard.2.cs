@@ -2,8 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
 using System.Windows.Forms;
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using Newtonsoft.Json;
 using ObreLor.Controls.Sprites;
 using ObreLor.Data;
@@ -11,8 +9,6 @@ using ObreLor.Forms;
 using ObreLor.Forms.Base;
 using ObreLor.Forms.Processing;
 using ObreLor.GameData;
-using ObreLor.Supplement;
-using ObreLor.Utility;
 
 namespace ObreLor
 {

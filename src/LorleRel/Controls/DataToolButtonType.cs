@@ -6,8 +6,6 @@ using Microsoft.WindowsAPICodePack.Dialogs;
 // Thats Common
 using ObreLor.Data;
 using LorleRel.Forms.Support.DataControl;
-using ObreLor.Input;
-using ObreLor.Base;
 using ObreLor.Forms;
 using ObreLor.GameData;
 using ObreLor.Sprites;
@@ -20,7 +18,6 @@ using LorleRel.Forms;
 
 // Game Data
 using LorleRel.GameRom;
-using LorleRel.GameData;
 
 using Newtonsoft.Json;
 

@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using ObreLor.Forms.Pop;
-using ObreLor.Forms.Pop.Description;
-using ObreLor.Utility;
 
 namespace ObreLor.Controls
 {

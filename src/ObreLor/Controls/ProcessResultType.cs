@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using ObreLor.GameData;
 using LorleRel.UnitData;
-using LorleRel.GameData;
 
 namespace ObreLor.Controls
 {

@@ -1,6 +1,6 @@
 using System;
 using ObreLor.GameData;
-using LorleRel.Records;
+using ObreLor.Records;
 
 namespace ObreLor.Data
 {

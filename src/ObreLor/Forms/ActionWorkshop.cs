@@ -3,22 +3,15 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using ObreLor.GameData;
-using ObreLor.Output;
 
 using LorleRel;
-using LorleRel.Animations.Vector;
 using LorleRel.Forms;
-using LorleRel.Geometry;
 using LorleRel.UnitData;
-using LorleRel.UnitData.Basic;
 using LorleRel.Forms.Verification;
 
 using ResourceUsed = ObreLor.Properties.Resources;
 
-using VectorPoint = LorleRel.Animations.Vector.Point;
 
 namespace ObreLor.Forms
 {

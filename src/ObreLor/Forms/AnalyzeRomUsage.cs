@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LorleRel.Records;
+using ObreLor.Records;
 using ObreLor.Controls;
 using ObreLor.GameData;
 

@@ -11,7 +11,6 @@ using ObreLor.Forms.Misc;
 using ObreLor.Forms.Sprites;
 using ObreLor.Forms.Palettes;
 using ObreLor.Forms.Code;
-using ObreLor.Forms.Backgrounds;
 using ObreLor.Data;
 using ObreLor.Project;
 

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using ObreLor.GameData;
-using LorleRel.GameData;
-using LorleRel.Records;
-using LorleRel.Sound;
+using ObreLor.Records;
+using ObreLor.Sound;
 
 namespace ObreLor.Forms
 {
@@ -48,8 +47,8 @@ namespace ObreLor.Forms
                 uint num1 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.StageTileDetailPoniters[0]);
                 uint num2 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.StageDetailPointers[0]);
                 uint num3 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.SurfacePerPlatformPointers[0]);
-                uint num4 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.PalletRedirectPrimaryPointers[0]);
-                uint num5 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.PalletRedirectSecondaryPointers[0]);
+                uint num4 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.PaletteRedirectPrimaryPointers[0]);
+                uint num5 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.PaletteRedirectSecondaryPointers[0]);
                 this.tb1.Text = num1.ToString("X8");
                 this.tb2.Text = num2.ToString("X8");
                 this.tb3.Text = num3.ToString("X8");

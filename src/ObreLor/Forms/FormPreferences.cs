@@ -2,9 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using ObreLor;
-using ObreLor.Base;
 
-using LorleRel.GameData;
+using ObreLor.GameData;
 
 namespace ObreLor.Forms
 {

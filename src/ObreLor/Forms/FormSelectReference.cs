@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using LorleRel.UI.Windows;
 using ObreLor.User.Supplement;
 using ObreLor.GameData;
 using ObreLor.User;

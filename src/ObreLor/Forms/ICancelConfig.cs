@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using ObreLor.Supplement;
-using ObreLor.Utility;
 
 namespace ObreLor.Forms
 {

@@ -1,5 +1,3 @@
-using ObreLor.Forms.Pop.Description;
-using ObreLor.Utility;
 
 namespace ObreLor.Forms
 {

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using ObreLor.Sprites;
-using ObreLor.Base;
 using LorleRel.Records;
-using ObreLor.Input;
-using LorleRel.GameData;
 
 namespace ObreLor.Forms
 {

@@ -1,7 +1,6 @@
 using ObreLor.Sprites;
 using ObreLor.Sound;
 using ObreLor.Controls;
-using ObreLor.Parameters;
 using ObreLor.Project;
 using ObreLor.GameData.sfiii3;
 

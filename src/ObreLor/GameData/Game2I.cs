@@ -5,7 +5,6 @@ using System.Linq;
 using ObreLor.Sprites;
 using ObreLor.Sound;
 using ObreLor.Controls;
-using ObreLor.Parameters;
 using ObreLor.Project;
 using ObreLor.UnitData;
 using ObreLor.User;

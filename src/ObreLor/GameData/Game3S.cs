@@ -3,7 +3,6 @@ using System.Drawing;
 using ObreLor.Sprites;
 using ObreLor.Sound;
 using ObreLor.Controls;
-using ObreLor.Parameters;
 using ObreLor.Project;
 using ObreLor.UnitData;
 using ObreLor.User;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using ObreLor.Lists;
 using ObreLor.Project;
 using ObreLor.User;
 using ObreLor.UnitData;

@@ -2,16 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Timers;
-using ObreLor.FileBuffer;
 using ObreLor.Controls;
 using ObreLor.Sound;
 using ObreLor.UnitData;
-using ObreLor.Dialogs.StagePalette;
 using ObreLor.Sprites;
-using ObreLor.Parameters;
-using ObreLor.Utilities;
 using ObreLor.Project;
-using ObreLor.Editor;
 using ObreLor.GameData.Spec.SF;
 using ObreLor.GameData.sfiii3;
 

@@ -26,7 +26,7 @@ namespace ObreLor.GameData
 
 
         public uint LookupBlockPtrRedir;
-        public uint PalletRedirect;
+        public uint PaletteRedirect;
         public int NumSpriteGroups;
 
         private int numSpritesMax;
@@ -90,7 +90,7 @@ namespace ObreLor.GameData
             LookupBlockPtrRedir = 0;
             SpriteGroupPtrs = 0;
             NumSpriteGroups = 0;
-            PalletRedirect = 0;
+            PaletteRedirect = 0;
         }
 
         /// <summary>

@@ -1,8 +1,5 @@
 using System;
 using ObreLor.Forms.Palettes.Jojo;
-using ObreLor.Forms.Palettes.Reference;
-using ObreLor.Utility;
-using Type = ObreLor.Forms.Palettes.Reference.Type;
 
 namespace ObreLor.GameData
 {

@@ -1,12 +1,5 @@
 using System;
-using ObreLor.Export;
 using ObreLor.Sound;
-using ObreLor.Sprite;
-using ObreLor.Supplement;
-using ObreLor.Utility;
-using ControlSprite = ObreLor.Controls.Sprites.GenericSprite;
-using SerIndex = ObreLor.Export.Index;
-using ObreLor.Settings;
 
 namespace ObreLor.GameData
 {

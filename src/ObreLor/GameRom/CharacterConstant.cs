@@ -2,13 +2,6 @@ using System.Windows;
 using ObreLor.Controls.Sprites;
 using ObreLor.Data;
 using ObreLor.GameData;
-using ObreLor.Sprite;
-using ObreLor.Supplement;
-using Controller.Memory;
-using Controller.Memory.Array;
-using Controller.Memory.Section;
-using Controller.Memory.Streams;
-using ObreLor.Utility;
 
 namespace ObreLor.GameRom
 {

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using ObreLor.GameData;
 using ObreLor.GameUnit;
-using ObreLor.Util;
 using ObreLor.UnitData;
 using ObreLor.GameRom;
 using ObreLor.Data;
 using ObreLor.Sprites.JJ;
-using ObreLor.Data.Stream;
 using ObreLor.Sprites;
-using ObreLor.Sprite;
 
 namespace ObreLor.GameUnit
 {

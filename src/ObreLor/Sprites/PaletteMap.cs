@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ObreLor.Data;
 using ObreLor.GameData;
-using ObreLor.Graphical;
 using ObreLor.Records;
 
 namespace ObreLor.Sprites

@@ -1,6 +1,5 @@
 using System;
 using ObreLor.GameData;
-using ObreLor.Utils;
 
 namespace ObreLor.Sprites
 {

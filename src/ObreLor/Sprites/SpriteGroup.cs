@@ -4,10 +4,8 @@ using System.Linq;
 using ObreLor.Data;
 using ObreLor.GameData;
 using ObreLor.GameData.Parameters;
-using ObreLor.Graphical;
 using ObreLor.Records;
 using ObreLor.Sprites.JJ;
-using ObreLor.GameData.Exporters;
 
 namespace ObreLor.Sprites
 {

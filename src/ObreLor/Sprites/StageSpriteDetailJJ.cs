@@ -1,5 +1,4 @@
 using ObreLor.GameData;
-using ObreLor.Utils;
 
 namespace ObreLor.Sprites
 {

@@ -6,7 +6,6 @@ using ObreLor.GameData;
 using ObreLor.GameRom;
 using ObreLor.Sprites;
 using ObreLor.UnitData;
-using ObreLor.Utils;
 
 namespace ObreLor.Testing
 {

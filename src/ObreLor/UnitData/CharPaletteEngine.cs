@@ -6,7 +6,6 @@ using ObreLor.GameData;
 using ObreLor.GameData.Spec.SF;
 using ObreLor.GameRom;
 using ObreLor.Records;
-using ObreLor.Quotes;
 using ObreLor.Sprites;
 using ObreLor.User;
 

@@ -8,10 +8,7 @@ using ObreLor.GameData;
 using ObreLor.GameRom;
 using ObreLor.Records;
 
-using ObreLor.UnitData.Car;
-using ObreLor.UnitData.Character;
 
-using ObreLor.UnitData.Conversion;
 
 namespace ObreLor.UnitData
 {

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ObreLor.Data;
-using ObreLor.Debugging;
 using ObreLor.GameUnit;
 using ObreLor.GameRom;
-using ObreLor.Quotes;
 using ObreLor.Records;
 using ObreLor.Sprites;
 using ObreLor.User;

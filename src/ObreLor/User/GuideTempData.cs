@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 
-using ObreLor.ExtendArray;
 using ObreLor.GameData;
 using ObreLor.Records;
 

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
-using ObreLor.Export;
 using ObreLor.Forms.Base;
 using ObreLor.GameData;
-using ObreLor.GameModify;
-using ObreLor.Supplement;
-using Sync;
 
 namespace ObreLor.Forms.Actions
 {

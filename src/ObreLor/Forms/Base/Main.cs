@@ -6,28 +6,16 @@ using ObreLor;
 using System.IO;
 using ObreLor.Sprites;
 using Newtonsoft.Json;
-using ObreLor.Util;
-using ObreLor.Graphics;
 using ObreLor.GameData;
 using ObreLor.UnitData;
-using ObreLor.Forms.ActionMus;
-using ObreLor.ActionTool;
 using ObreLor.Project;
-using ObreLor.Palettes;
 using ObreLor.Forms.Palettes;
 using ObreLor.Forms.Processing;
 using ObreLor.Forms.Sprites;
-using ObreLor.Forms.Debugging;
-using ObreLor.Forms.Backgrounds;
-using ObreLor.Forms.Base.Debug;
-using ObreLor.Backgrounds.Bios;
-using ObreLor.Forms.Editing;
 using ObreLor.Records;
-using ObreLor.Forms.Mods;
 using System.Drawing;
 using System.Threading;
 using ObreLor.Forms.Base;
-using ObreLor.ProjectData;
 
 namespace ObreLor.Forms.Base
 {

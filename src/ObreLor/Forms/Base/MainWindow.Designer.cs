@@ -1,4 +1,3 @@
-using ObreLor.Forms.Debugging;
 namespace ObreLor.Forms.Base
 {
     partial class Main

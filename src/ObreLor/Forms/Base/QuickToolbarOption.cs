@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using ObreLor.User;
-using ObreLor.Utility;
 
 namespace ObreLor.Forms.Base
 {

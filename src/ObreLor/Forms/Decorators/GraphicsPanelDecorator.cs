@@ -1,9 +1,6 @@
 using System.Windows.Forms;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using ObreLor.Controls.Sprites;
 using ObreLor.Forms.Base;
-using ObreLor.Forms.Support;
-using ObreLor.Utility;
 
 namespace ObreLor.Forms.Decorators
 {

@@ -7,14 +7,12 @@ using ObreLor.Sound;
 using ObreLor.Sprites;
 using ObreLor.UnitData;
 using ObreLor.User;
-using ObreLor.User.Maker.Cutscene;
 using ObreLor.Records;
 using ObreLor.GameData;
 using ObreLor.GameRom;
 using SpriteCreator;
 using System.Security.Cryptography;
 using System.IO;
-using CutsceneStandalone;
 
 namespace ObreLor.Forms.Misc
 {

@@ -8,7 +8,7 @@ using ObreLor.Controls;
 using ObreLor.GameData;
 using ObreLor.Sprites;
 
-using FH = ObreLor.Forms.FormHelper;
+using FH = ObreLor.Forms.FH;
 
 namespace ObreLor.Forms.Sprites
 {

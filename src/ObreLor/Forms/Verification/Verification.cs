@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ObreLor.Utility;
 
 namespace ObreLor.Forms.Verification
 {

@@ -1,5 +1,4 @@
 using ObreLor.GameData.Parameters;
-using ObreLor.GameData.Parameters.SF;
 
 namespace ObreLor.GameData.sfiii
 {

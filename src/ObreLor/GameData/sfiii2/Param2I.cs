@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ObreLor.GameData.Parameters;
-using ObreLor.GameData.Parameters.SF;
 
 namespace ObreLor.GameData.sfiii2
 {

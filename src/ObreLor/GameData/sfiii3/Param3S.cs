@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using ObreLor.GameData.Parameters;
-using ObreLor.GameData.Parameters.SF;
 
 namespace ObreLor.GameData.sfiii3
 {

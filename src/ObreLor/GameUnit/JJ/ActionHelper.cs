@@ -6,7 +6,6 @@ using ObreLor.GameData;
 using ObreLor.GameRom;
 using ObreLor.UnitData;
 using ObreLor.User;
-using ObreLor.Util;
 
 namespace ObreLor.GameUnit.JJ
 {

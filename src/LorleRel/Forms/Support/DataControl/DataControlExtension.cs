@@ -1,5 +1,4 @@
 using ObreLor.GameData;
-using LorleRel.GameData;
 
 namespace LorleRel.Forms.Support.DataControl
 {

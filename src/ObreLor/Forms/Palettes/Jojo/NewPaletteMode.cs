@@ -1,22 +1,11 @@
 using System;
 using Newtonsoft.Json;
 using System.Windows.Forms;
-using ObreLor.Controls.Jojo;
 using ObreLor.Data;
-using ObreLor.Export;
 using ObreLor.Forms.Base;
 using ObreLor.Forms.Processing;
-using ObreLor.Forms.Support.ProcessSupport;
 using ObreLor.Forms.Verification;
 using ObreLor.GameData;
-using ObreLor.Settings;
-using Controller.Memory;
-using ObreLor.Sprite;
-using ObreLor.Supplement;
-using Encoder = ObreLor.Export.Encoder;
-using ObreLor.Data.Jojo;
-using ObreLor.Utility;
-using Index = ObreLor.Export.Index;
 
 namespace ObreLor.Forms.Palettes.Jojo
 {
