@@ -52,19 +52,19 @@ namespace ObreLor {
                 Globals.SelectedGameType = Globals.ProjectSpec.Type;
                 Globals.SelectedProjectType = ObreLor.Project.ProjectType.Project;
             }
-            else if ( Core.IsGameLoaded( GameType.Game3S, ProjectType.None ) ) {
+            else if ( Core.IsGameLoaded( GameType.Game3S, ProjectType.Game ) ) {
                 Globals.SelectedGameType = GameType.Game3S;
                 Globals.SelectedProjectType = ObreLor.Project.ProjectType.Game;
             }
-            else if ( Core.IsGameLoaded( GameType.Game2I, ProjectType.None ) ) {
+            else if ( Core.IsGameLoaded( GameType.Game2I, ProjectType.Game ) ) {
                 Globals.SelectedGameType = GameType.Game2I;
                 Globals.SelectedProjectType = ObreLor.Project.ProjectType.Game;
             }
-            else if ( Core.IsGameLoaded( GameType.GameNG, ProjectType.None ) ) {
+            else if ( Core.IsGameLoaded( GameType.GameNG, ProjectType.Game ) ) {
                 Globals.SelectedGameType = GameType.GameNG;
                 Globals.SelectedProjectType = ObreLor.Project.ProjectType.Game;
             }
-            else if ( Core.IsGameLoaded( GameType.GameJJBA, ProjectType.None ) ) {
+            else if ( Core.IsGameLoaded( GameType.GameJJBA, ProjectType.Game ) ) {
                 Globals.SelectedGameType = GameType.GameJJBA;
                 Globals.SelectedProjectType = ObreLor.Project.ProjectType.Game;
             }

@@ -245,7 +245,7 @@ namespace ObreLor
             if (spec == null)
                 return;
 
-            Color[][][][] dcPals = DCPaletteHandler.GetExtraPalettes(@"C:\SF3\Dreamcast Files\");
+            Color[][][][] dcPals = DCPalletHandler.GetExtraPallets(@"C:\SF3\Dreamcast Files\");
 
             // The loop starts at 1, so unit 0 keeps its palettes.
             for (int i = 1; i < spec.UnitSpecSF.CharacterUnitCount; i++)

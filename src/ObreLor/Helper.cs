@@ -16,14 +16,14 @@ namespace ObreLor {
 
 
         /// <summary>
-        /// Adds one trailing backslash unless one is already there, so "C:\roms" becomes
+        /// Adds one trailing directory separator unless one is already there, so "C:\roms" becomes
         /// "C:\roms\". An empty string is returned unchanged.
         /// </summary>
         public static string FixPath( string srcPath ) {
             if ( srcPath.Length == 0 ) {
                 return srcPath;
             }
-            return srcPath + ( srcPath.Substring( srcPath.Length - 1, 1 ) == "\\" ? "" : "\\" );
+            return srcPath + ( srcPath.Substring( srcPath.Length - 1, 1 ) == System.IO.Path.DirectorySeparatorChar.ToString() ? "" : System.IO.Path.DirectorySeparatorChar.ToString() );
         }
 
 

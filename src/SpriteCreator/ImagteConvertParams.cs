@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObreLor.Forms.Processing;
+using ObreLor.Controls;
 
 namespace SpriteCreator
 {

@@ -82,5 +82,27 @@ namespace ObreLor.Tests
             }
             return dir;
         }
+
+        /// <summary>
+        /// Writes the SEPARATED chips (&lt;rom&gt;-simmN.k) and returns the folder. Each run of four
+        /// chips makes one combined file's worth of the image, chip .0 holding the first byte of
+        /// each 32-bit word, .1 the second and so on (a layout not checked against a real ROM).
+        /// </summary>
+        public string WriteSeparated(string dir = null)
+        {
+            dir = dir ?? NewFolder();
+            byte[] image = Image();
+            int size = Spec.RomSizeSeparated;
+            string[] names = Spec.GetRomNamesSeparatedM();
+            for (int k = 0; k < names.Length && k * size < image.Length; k++)
+            {
+                int start = (k / 4) * size * 4 + k % 4;
+                byte[] file = new byte[size];
+                for (int i = 0; i < size; i++)
+                    file[i] = image[start + i * 4];
+                File.WriteAllBytes(dir + names[k], file);
+            }
+            return dir;
+        }
     }
 }

@@ -8,8 +8,7 @@ using System.Windows.Forms;
 using ObreLor;
 using ObreLor.Forms;
 using LorleRel.Forms;
-using LorleRel.GameRom;
-using LorleRel.UnitData;
+using ObreLor.GameRom;
 using ObreLor.UnitData;
 
 namespace LorleRel.Controls
@@ -21,7 +20,7 @@ namespace LorleRel.Controls
 	public class ActionDataListBox : ListView, ISpecialListControl
 	{
 		
-		public ActiveDataElement Data { get; set; }
+		public ObreLor.Controls.ActionDataElement Data { get; set; }
 
         /// <summary>
         /// Guards against subscribing to Application.Idle more than once while an idle callback is
@@ -214,12 +213,16 @@ namespace LorleRel.Controls
                 {
                     case RawNodeType.x01:
                     case RawNodeType.x02:
+                    case RawNodeType.x04:
+                    case RawNodeType.x05:
                     case RawNodeType.x06:
                     case RawNodeType.x07:
                     case RawNodeType.x08:
                     case RawNodeType.x0B:
                     case RawNodeType.x0C:
                     case RawNodeType.x0D:
+                    case RawNodeType.x0E:
+                    case RawNodeType.x0F:
                     case RawNodeType.x10:
                     case RawNodeType.x12:
                         Items.Insert ( position, new ListViewItem ( new String[] {
@@ -247,6 +250,12 @@ namespace LorleRel.Controls
 					        "Motion", "Frame: " + src
 					    }, 1 ) );
                         Items[position].ImageIndex = 1;
+                        break;
+                    case RawNodeType.Motion_NoSprite:
+                        Items.Insert ( position, new ListViewItem ( new String[] {
+					        "Motion", "Frame: Not Available"
+					    }, 0 ) );
+                        Items[position].ImageIndex = 0;
                         break;
                     default:
                         break;

@@ -20,15 +20,15 @@ namespace LorleRel.Description
     }
     public struct CategoryIndex
     {
-        public LorleRel.UnitData.ActionType type;
+        public ObreLor.UnitData.ActionType type;
         public int index;
 
-        public CategoryIndex(LorleRel.UnitData.ActionType newType, int newIndex)
+        public CategoryIndex(ObreLor.UnitData.ActionType newType, int newIndex)
         {
             type = newType;
             index = newIndex;
         }
-        public LorleRel.UnitData.ActionType Type { get { return type; } }
+        public ObreLor.UnitData.ActionType Type { get { return type; } }
         public int Index { get { return index; } }
     }
 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using LorleRel.UnitData;
+using ObreLor.UnitData;
 
 namespace LorleRel.Forms
 {
@@ -140,7 +140,7 @@ namespace LorleRel.Forms
             int buttonIndex = Array.IndexOf(buttonOptions, Array.Find(buttonOptions, x => x.Checked));
             spec.DirectionValue = directionIndex;
             spec.ButtonValue = buttonIndex;
-            spec.Target = rbCancelToTarget.Checked ? CancelTarget.ToTarget : CancelTarget.Any ;
+            spec.Target = rbCancelToTarget.Checked ? CancelTarget.Target : CancelTarget.Any ;
             // Copied only here, so SpecValue changes only on OK.
             specValue = spec.Value;
             this.DialogResult = DialogResult.OK;

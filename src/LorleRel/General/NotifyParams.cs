@@ -1,4 +1,4 @@
-namespace LorleRel.General
+namespace ObreLor.General
 {
     /// <summary>
     /// Carries a single int. Value is virtual so subclasses can change how it is stored or read.

@@ -1,3 +1,5 @@
+using ObreLor.Records;
+
 namespace LorleRel.Records
 {
     public class SpaceGroupSummary

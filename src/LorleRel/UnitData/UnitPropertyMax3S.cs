@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace LorleRel.UnitData {
+namespace ObreLor.UnitData {
 	/// <summary>
 	/// Maximum entry counts for each property type, one dictionary for each character of this game.
 	/// It holds 23 entries.

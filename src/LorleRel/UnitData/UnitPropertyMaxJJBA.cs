@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using LorleRel.UnitData;
 
-namespace LorleRel.UnitData
+namespace ObreLor.UnitData
 {
     /// <summary>
     /// Per-character property limits. Each list entry holds the limits for one character, matched

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using LorleRel.GameRom;
-using LorleRel.Records;
+using ObreLor.GameRom;
+using ObreLor.Records;
 using ObreLor.GameData;
 using ObreLor.UnitData;
 
-namespace LorleRel.UnitData {
+namespace ObreLor.UnitData {
     /// <summary>
     /// Base for units whose pointer table begins at address, one 4-byte pointer per group type.
     /// Slot n is at address + 4 * n.

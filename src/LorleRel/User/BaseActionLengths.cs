@@ -1,6 +1,6 @@
-using LorleRel.UnitData;
+using ObreLor.UnitData;
 
-namespace LorleRel.User {
+namespace ObreLor.User {
     public class BaseActionLengths {
         /// <summary>
         /// This stays null unless a subclass constructor assigns it.

@@ -1,6 +1,6 @@
-using LorleRel.UnitData;
+using ObreLor.UnitData;
 
-namespace LorleRel.User {
+namespace ObreLor.User {
 	public class BaseActionLengthsJJBA : BaseActionLengths {
 		public BaseActionLengthsJJBA() {
 			// This is an empty array rather than null, so loops over it simply do nothing.

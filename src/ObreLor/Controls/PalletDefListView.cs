@@ -6,10 +6,10 @@ namespace ObreLor.Controls
     /// <summary>
     /// Details list of palette load definitions, one row per definition, with single selection.
     /// </summary>
-    public class PalletDefListView : ListView
+    public class PaletteDefListView : ListView
     {
 
-        public PalletDefListView()
+        public PaletteDefListView()
         {
             InitializeComponent();
             this.DoubleBuffered = true;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using ObreLor.GameData;
-using LorleRel.UnitData;
 
 namespace ObreLor.Controls
 {

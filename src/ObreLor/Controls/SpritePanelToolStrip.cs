@@ -12,7 +12,7 @@ namespace ObreLor.Controls
         /// <summary>
         /// Not set by the constructor, so it stays null until the owner assigns it.
         /// </summary>
-        public ObreLor.Forms.SpritePanel ParentPanel
+        public ObreLor.Controls.Sprites.SpritePanel ParentPanel
         {
             get;
             set;

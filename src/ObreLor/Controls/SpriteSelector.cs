@@ -830,7 +830,8 @@ namespace ObreLor.Controls
             // words). The message is sent to the window under the cursor if that window is a
             // different control of this application, so the wheel scrolls what is under the
             // pointer rather than the focused control. Returning true stops the original dispatch.
-            if (m.Msg == 0x20A)
+            // The forwarding calls user32, which only Windows has.
+            if (m.Msg == 0x20A && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 IntPtr hWnd = WindowFromPoint(new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16));
                 if (hWnd != IntPtr.Zero && hWnd != m.HWnd && Control.FromHandle(hWnd) != null)

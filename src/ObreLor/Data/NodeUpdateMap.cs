@@ -176,6 +176,7 @@ namespace ObreLor.Data
         private void PendUpdateActionNodeMap()
         {
             ((GameJJBA)spec).ActionNodeMap.PendUpdate(this.OldAddresses, this.NewAddresses);
+            spec.UpdateActionNodeMap();
         }
 
         /// <summary>

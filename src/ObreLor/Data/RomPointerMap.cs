@@ -351,7 +351,7 @@ namespace ObreLor.Data
 
         /// <summary>
         /// Every byte offset is tried, so unaligned and overlapping 32-bit values count. Addresses
-        /// start at 0x08000000, and the last read covers the final 4 bytes of ProgramData. A value
+        /// start at 0x06000000, and the last read covers the final 4 bytes of ProgramData. A value
         /// of 0 never matches, and locations in exclusionHash are skipped.
         /// </summary>
         public static Dictionary<uint, List<uint>> FindPointers(GameSpec spec, HashSet<uint> pointerHash, HashSet<uint> exclusionHash)
@@ -366,9 +366,9 @@ namespace ObreLor.Data
                 exclusionHash = new HashSet<uint>();
             }
 
-            tempAddress = 0x08000000;
+            tempAddress = 0x06000000;
             int romSize = spec.ProgramData.Length;
-            while (tempAddress <= 0x08000000 + romSize - 4)
+            while (tempAddress <= 0x06000000 + romSize - 4)
             {
                 itemAddress = spec.Data.Get32(tempAddress);
                 if ((itemAddress != 0) && (pointerHash.Contains(itemAddress)) && ! 

@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ObreLor.Controls;
 using ObreLor.GameData;
+using ObreLor.Forms.Sprites;
 
 using LorleRel;
 using LorleRel.Forms;
-using LorleRel.UnitData;
 using LorleRel.Forms.Verification;
 
 using ResourceUsed = ObreLor.Properties.Resources;
@@ -28,7 +29,7 @@ namespace ObreLor.Forms
 
         protected NodeLayout pMainDataPanel;
 
-        protected ActiveDataElement data;
+        protected ObreLor.Controls.ActionDataElement data;
         protected Stack<ActionReference> referenceStackForward = new Stack<ActionReference>();
         protected Stack<ActionReference> referenceStackBackward = new Stack<ActionReference>();
 

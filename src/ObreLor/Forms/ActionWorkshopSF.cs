@@ -5,8 +5,7 @@ using ObreLor.UnitData;
 using LorleRel.Forms;
 using LorleRel.Forms.Support.DataControl;
 using LorleRel.Forms.Verification;
-using LorleRel.GameRom;
-using LorleRel.UnitData;
+using ObreLor.GameRom;
 
 namespace ObreLor.Forms
 {

@@ -1,4 +1,4 @@
-namespace ObreLor.Forms
+namespace ObreLor.Controls
 {
     partial class CustomTrackbar
     {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms.VisualStyles;
 using System.Windows.Forms;
 
-namespace ObreLor.Forms
+namespace ObreLor.Controls
 {
     // https://social.msdn.microsoft.com/Forums/vstudio/en-US/bd469063-e63d-4bd9-8be8-2275a73d425b/cnet-trackbar-slider?forum=winformsdesigner
     public partial class CustomTrackbar : UserControl
@@ -147,6 +147,14 @@ namespace ObreLor.Forms
 
             // The thumb stays Hot during a drag even when the cursor slips off it.
             TrackBarThumbState thumbState = Enabled ? (overThumb || holdingThumb ? TrackBarThumbState.Hot : TrackBarThumbState.Normal) : TrackBarThumbState.Disabled;
+
+            // Without visual styles (as on Mono) the renderer throws, so plain borders are drawn.
+            if (!TrackBarRenderer.IsSupported)
+            {
+                ControlPaint.DrawBorder3D(g, sliderRect, Border3DStyle.Sunken);
+                ControlPaint.DrawButton(g, thumbRect, Enabled ? ButtonState.Normal : ButtonState.Inactive);
+                return;
+            }
 
             TrackBarRenderer.DrawHorizontalTrack(g, sliderRect);
             TrackBarRenderer.DrawHorizontalThumb(g, thumbRect, thumbState);

@@ -94,7 +94,6 @@ namespace ObreLor.Forms
                         break;
                     }
                 case GameFormType.SpriteInjector: {
-                        newForm = new SpriteInjector(spec);
                         break;
                     }
                 case GameFormType.Debugging: {
@@ -123,11 +122,9 @@ namespace ObreLor.Forms
                         break;
                     }
                 case GameFormType.ScoreScreen: {
-                        newForm = new ViewScoreScreen(spec);
                         break;
                     }
                 case GameFormType.BGSurface: {
-                        newForm = new BackgroundViewerJJ(spec);
                         break;
                     }
                 default: {

@@ -129,7 +129,7 @@ namespace ObreLor.Forms
             }
 
             //Get references to the sprites
-            List<LorleRel.Sprites.NormalSprite> sprites = new List<NormalSprite>();
+            List<NormalSprite> sprites = new List<NormalSprite>();
             List<uint> source = new List<uint>();
             for (int i = 0; i < this.spriteGroup.Count; i++)
             {
@@ -145,7 +145,7 @@ namespace ObreLor.Forms
                     }
                     // Mirroring is applied when the sprite is loaded, before the axis offset is
                     // worked out from BaseX and BaseY.
-                    sprites.Add((LorleRel.Sprites.NormalSprite)SpriteHandler.GetSprite(this.spec, srcPointer, this.lookupAddress, chkMirrorX.Checked, chkMirrorY.Checked));
+                    sprites.Add((NormalSprite)SpriteHandler.GetSprite(this.spec, srcPointer, this.lookupAddress, chkMirrorX.Checked, chkMirrorY.Checked));
                     source.Add(this.spriteGroup.GetSource(i));
                 }
             }
@@ -210,7 +210,7 @@ namespace ObreLor.Forms
                         gFX.Clear(blackBackgroundPallet[0][0]);
 
                         //Draw sprite
-                        sprite.DrawSprite(newBitmap, blackBackgroundPallet, -sprite.BaseX + axisX, -sprite.BaseY + axisY, exportImgBoundaries);
+                        sprite.DrawSprite(newBitmap, blackBackgroundPallet, -sprite.BaseX + axisX, -sprite.BaseY + axisY, null, false, false, exportImgBoundaries);
                     }
                     // Files are named by position in the filtered list, not by group index, so
                     // skipped entries leave no gaps. D4 pads to four digits: 0000.png, 0001.png,

@@ -92,6 +92,7 @@ namespace ObreLor.Forms
 				cbPaletteGroup.Items.Add(i.ToString());
 
 			// Set up ability to adjust colors and sprites
+			paletteModifier = new PaletteModifier(new ColorAdjuster(trackRed, trackGreen, trackBlue), paletteControl);
 			paletteModifier.Adjuster.SetLabels(lblR, lblG, lblB);
 			paletteModifier.Adjuster.SetMode(TrackMode.AdjustMultiple);
 			paletteModifier.PaletteUpdated += OnChangePalette;
@@ -111,6 +112,8 @@ namespace ObreLor.Forms
 		/// </summary>
 		private void OnChangePalette(Color[] newPalette)
 		{
+			viewerAssist.Viewer.Panel.UpdatePalette(0, newPalette);
+			viewerAssist.Viewer.Panel.Invalidate();
 			palette.SetPalette(currPaletteNum, newPalette);
 		}
 
@@ -126,11 +129,14 @@ namespace ObreLor.Forms
 
 		public void InitViewer()
 		{
+			viewerAssist = new ViewerAssist(spec, this, true);
+			viewerAssist.Viewer.Panel.SetModifyMode(ModifyMode.None);
 		}
 
 		private void ShowSprite()
 		{
-
+			viewerAssist.Viewer.ShowNormalSprite(new List<SpriteRequest>(new SpriteRequest[] {
+				new SpriteRequest((int)tbSpriteIndex.Value, paletteControl.Palette, 0, 0) }), false);
 		}
 
 

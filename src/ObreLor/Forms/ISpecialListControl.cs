@@ -1,4 +1,5 @@
 using LorleRel.Forms;
+using ObreLor.Controls;
 
 namespace ObreLor.Forms
 {
@@ -20,7 +21,7 @@ namespace ObreLor.Forms
         /// <summary>
         /// Data reference to a active data element
         /// </summary>
-        ActiveDataElement Data { get; set; }
+        ActionDataElement Data { get; set; }
         /// <summary>
         /// Count of items in the control
         /// </summary>

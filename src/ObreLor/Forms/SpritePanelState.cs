@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using ObreLor.Controls.Sprites;
 
 namespace ObreLor.Forms
 {

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ObreLor.Controls;
+using ObreLor.Controls.Sprites;
 using ObreLor.GameData;
+using ObreLor.Sprites;
 
 namespace ObreLor.Forms
 {
@@ -128,8 +130,8 @@ namespace ObreLor.Forms
 
             // spec must be a GameJJBA; the cast throws otherwise. The palette address is looked up
             // by the same index as the group.
-            sh.LoadSpriteGroup(this.spec.SpriteGroups[0], LorleRel.Sprites.Pallet.GetPallet(spec,
-                ((GameJJBA)spec).GetUnitPalletAddr(0)));
+            sh.LoadSpriteGroup(this.spec.SpriteGroups[0], PaletteService.GetPalette(spec,
+                ((GameJJBA)spec).GetUnitPaletteAddr(0)));
         }
 
         private void LoadSpriteGroup(int index)
@@ -324,8 +326,8 @@ namespace ObreLor.Forms
             // Reloads the tiles for the chosen group with the palette for the same index.
             sh.LoadSpriteGroup(
                 this.spec.SpriteGroups[cbSelectSpriteGroup.SelectedIndex],
-                LorleRel.Sprites.Pallet.GetPallet(spec
-                    , ((GameJJBA)spec).GetUnitPalletAddr(cbSelectSpriteGroup.SelectedIndex)));
+                PaletteService.GetPalette(spec
+                    , ((GameJJBA)spec).GetUnitPaletteAddr(cbSelectSpriteGroup.SelectedIndex)));
         }
 
         #endregion

@@ -7,6 +7,8 @@ using SpriteCreator;
 using ObreLor.Records;
 using ObreLor.Sprites;
 using ObreLor.UnitData;
+using TileDef = ObreLor.Sprites.TileDef;
+using TileDataBlock = ObreLor.Sprites.TileDataBlock;
 
 namespace ObreLor.GameData
 {

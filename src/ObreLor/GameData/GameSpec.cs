@@ -159,6 +159,9 @@ namespace ObreLor.GameData {
             if (paramSprite != null)
                 SpriteHandler.LoadAllSpriteDefs(this);
 
+            if (paramSound != null)
+                paramSound.Load(this);
+
             if (unitSpec != null)
                 LoadAllUnits();
 
@@ -388,7 +391,7 @@ namespace ObreLor.GameData {
         /// new address within its action. Any missing key or index throws before UpdatePending is
         /// called, which leaves the pending lists in place.
         /// </summary>
-        void UpdateActionNodeMap() {
+        internal void UpdateActionNodeMap() {
             uint[] oldAddresses = ActionNodeMap.OldPendingAddresses.ToArray();
             uint[] newAddresses = ActionNodeMap.NewPendingAddresses.ToArray();
 

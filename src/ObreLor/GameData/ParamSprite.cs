@@ -106,5 +106,21 @@ namespace ObreLor.GameData
         {
             throw new InvalidOperationException("INSpriteDefHeader: Must be implemented in a sub-class");
         }
+
+        /// <summary>
+        /// Unpacks length bytes of 4-bit graphics at start into one palette index per pixel, the
+        /// high nibble first.
+        /// </summary>
+        public byte[] GetStaticGraphicBytes(uint start, int length)
+        {
+            byte[] packed = spec.Data.GetBlock(start, length);
+            byte[] pixels = new byte[length * 2];
+            for (int i = 0; i < length; i++)
+            {
+                pixels[i * 2] = (byte)(packed[i] >> 4);
+                pixels[i * 2 + 1] = (byte)(packed[i] & 0x0F);
+            }
+            return pixels;
+        }
     }
 }

@@ -43,9 +43,9 @@ namespace ObreLor.Project
 
         public static GameSpec LoadProject(string path)
         {
-            // The reader is closed by hand rather than by a using block, so an exception from an
-            // unknown game-type index leaves the file open.
-            var binReader = new BinaryReader(File.Open(path, FileMode.Open));
+            // The reader is closed by hand once the header is read; the using declaration also
+            // closes it when an unknown game-type index throws.
+            using var binReader = new BinaryReader(File.Open(path, FileMode.Open));
             GameType readType = GetGameTypeFromIndex(binReader.ReadInt32());
             string projectName = binReader.ReadString();
             int romTypeValue = binReader.ReadInt32();

@@ -89,7 +89,7 @@ namespace ObreLor.Sprites {
             // The master list is keyed by address. If a record already exists there, it is
             // returned as is and paletteCount is ignored.
             if (!spec.MasterList.Contains(address)) {
-                GamePalette obj = new GamePalette(spec, address, paletteCount, !preventInitialize);
+                GamePalette obj = new GamePalette(spec, address, paletteCount);
                 // InitializeRecord runs only while base records are being created.
                 if (!preventInitialize && spec.CreatingBaseRecords){
                     obj.InitializeRecord();

@@ -129,7 +129,7 @@ namespace ObreLor.Sprites
 
         public void LoadSprite(int index,uint newSpriteAddress)
         {
-            recordableList.ReplaceMap(index, NormalSpriteDef.GetRecordable(gameSpec, newSpriteAddress, lookupBlock.Address, false, true));
+            recordableList.ReplaceMap(index, NormalSpriteDef.GetRecordable(gameSpec, newSpriteAddress, gameLookupAddress, false, true));
         }
 
         public void AssignObservers()

@@ -252,18 +252,22 @@ namespace ObreLor.Sprites
 
                 ParamStageSprite param = gameSpec.ParamStageSprite;
 
+                // 0x4400 is the length used when StageDataLengths has no entry for this detail.
+                int dataLen = 0x4400;
                 if (param.StageDataLengths.ContainsKey(stageSpriteDetailAddress))
                 {
-                    uint dataLen = param.StageDataLengths[stageSpriteDetailAddress];
+                    dataLen = param.StageDataLengths[stageSpriteDetailAddress];
                 }
 
+                // Stays null when the stage has no detail pointers listed.
+                uint[] numPointers = null;
                 if (param.EachStageDetailPointers.ContainsKey(stageSpriteDetailAddress))
                 {
-                    uint numPointers = param.EachStageDetailPointers[stageSpriteDetailAddress];
+                    numPointers = param.EachStageDetailPointers[stageSpriteDetailAddress];
                 }
 
-
-                throw new Exception("Need to re-enter Stage Sprite Detail for game-specific details");
+                recordableList.AddMap(StageSpriteDetailSF.GetRecordable(gameSpec, stageSpriteDetailAddress,
+                    param.GetPlatformCount(i), param.GetSurfacePerPlatform(i), dataLen, numPointers));
             }
         }
 

@@ -15,6 +15,10 @@ namespace ObreLor.UnitData
         LandingBehavior = 7,
         SubroutineMortal = 8,
         VictoryPose = 9,
-        None = 10
+        None = 10,
+        /// <summary>
+        /// Group number of JJ nested actions, which belong to no action group.
+        /// </summary>
+        NESTED = 255
     }
 }

@@ -34,6 +34,11 @@ namespace ObreLor.UnitData
         SAEffect = 26,
         Palette = 27,
         StandardCollision = 28,
-        None = 29
+        None = 29,
+        /// <summary>
+        /// Bounds of the unit pointer table's property slots, 10 to 23 (UnitSpecSF's redirect).
+        /// </summary>
+        GroupDefGroupHeader_2 = TweakMotion,
+        GroupDefGroupHeader_15 = AttackDetails
     }
 }

@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using ObreLor.GameData;
 using ObreLor.GameRom;
 using ObreLor.Records;
+using ObreLor.Sprites;
 
 
 
@@ -194,6 +195,11 @@ namespace ObreLor.UnitData
         public virtual UnitAction GetNestedAction(int index)
         {
             throw new InvalidOperationException("GetNestedAction: Must be implemented in sub-class");
+        }
+
+        public virtual GamePalette GetPaletteSet(int colorNum)
+        {
+            throw new InvalidOperationException("GetPaletteSet: Must be implemented in sub-class");
         }
     }
 }

@@ -112,7 +112,7 @@ namespace ObreLor.UnitData
             LoadPropertyGroups();
         }
 
-        public GamePalette GetPaletteSet(int colorNum)
+        public override GamePalette GetPaletteSet(int colorNum)
         {
             return unitSpecJJBA.MasterPaletteSet[index][UnitPaletteTypeJJ.Main][colorNum];
         }
@@ -306,6 +306,25 @@ namespace ObreLor.UnitData
         public override uint GetAddress(PropertyType type)
         {
             return propertyGroups[type].Address;
+        }
+
+        public override uint GetAddress(ActionType type)
+        {
+            return actionGroups[type].Address;
+        }
+
+        /// <summary>
+        /// JJBA property groups are placed by LoadPropertyGroups, not through a property loader, so
+        /// these two are not used for this game.
+        /// </summary>
+        protected override void OnCallLoadPropertyGroup(PropertyType type, NodeType nodeType)
+        {
+            throw new InvalidOperationException("OnCallLoadPropertyGroup: Not used for JJBA");
+        }
+
+        protected override void AddProperty(PropertyType propertyType, NodeType nodeType, int count)
+        {
+            throw new InvalidOperationException("AddProperty: Not used for JJBA");
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ using ObreLor.Sprites;
 using ObreLor.UnitData;
 using ObreLor.Forms.NodeTabs.Jojo;
 using ObreLor.Forms.Verification;
+using LorleRel.Controls;
+using LorleRel.Forms;
 
 namespace ObreLor.Forms.Actions
 {
@@ -217,6 +219,7 @@ namespace ObreLor.Forms.Actions
 
             verifyHandler = new VerifyHandler();
             verifyHandler.MakeChangesEvent += new Action(() => { this.UpdateAllChanges(); });
+            verifyHandler.AddChild(pCollision.Verification);
             unitSelector.Verification = verifyHandler;
 
             // no matter what, we need to update the GUI controls when the nodeselector data is updated
@@ -265,6 +268,12 @@ namespace ObreLor.Forms.Actions
 
         void UpdateParentChild()
         {
+            // An empty action slot has no parent/child state.
+            if (data.Action == null)
+            {
+                return;
+            }
+
             // determine if child or parent
             bool isParent = !((UnitActionJJ)data.Action).IsChild;
             // Action data tools are enabled only for parent actions. Child actions show "No" and
@@ -344,6 +353,7 @@ namespace ObreLor.Forms.Actions
                 case RawNodeType.x0B:
                 case RawNodeType.x01:
                 case RawNodeType.x04:
+                case RawNodeType.x05:
                 case RawNodeType.x0E:
                 case RawNodeType.x0F:
                 case RawNodeType.x10:
@@ -368,6 +378,8 @@ namespace ObreLor.Forms.Actions
 
         void UpdateAllChanges()
         {
+            pCollision.UpdateNode();
+            pCollision.Verification.Pending = false;
         }
 
         private void ShowNormalSprite()

@@ -123,7 +123,7 @@ namespace ObreLor.Forms.Base
 
         private void menuItemPreferences_Click(object sender, EventArgs e)
         {
-            Preferences testView = new Preferences();
+            FormPreferences testView = new FormPreferences();
             testView.ShowDialog();
         }
 
@@ -139,7 +139,7 @@ namespace ObreLor.Forms.Base
         {
             // Versions are compared as doubles, so the stored value must parse as a number; a
             // missing entry defaults to "0.00", which makes the notice show on first run.
-            if (Convert.ToDouble(VersionInfo.Version) > Convert.ToDouble(RegistryCore.GetStringValue(RegSubKey.LastLoadVersion, "0.00")))
+            if (Convert.ToDouble(VersionInfo.Version, System.Globalization.CultureInfo.InvariantCulture) > Convert.ToDouble(RegistryCore.GetStringValue(RegSubKey.LastLoadVersion, "0.00"), System.Globalization.CultureInfo.InvariantCulture))
             {
                 MessageBox.Show(
                     "Hello, and thank you for testing out this program." + "\n" +
@@ -165,7 +165,6 @@ namespace ObreLor.Forms.Base
 
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
-            LoadForm(Globals.GameSpecNG, new BackgroundWorkshopSF(Globals.GameSpecNG));
         }
 
         private void toolStripButton2_Click(object sender, EventArgs e)
@@ -175,7 +174,6 @@ namespace ObreLor.Forms.Base
 
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
-            LoadForm(Globals.GameSpec3S, new BackgroundWorkshopSF(Globals.GameSpec3S));
         }
 
         /// <summary>
@@ -238,8 +236,8 @@ namespace ObreLor.Forms.Base
                 }
 
 
-                // When both layouts are present the user picks one, and that branch loads through
-                // Core.LoadRom instead of the loading form.
+                // When both layouts are present the user picks one, and that choice is loaded through
+                // the loading form below.
                 if (combined & separate)
                 {
                     //Prompt for rom grab...
@@ -247,7 +245,7 @@ namespace ObreLor.Forms.Base
                     ChooseRomType crt = new ChooseRomType();
                     if (crt.ShowDialog() == DialogResult.OK)
                     {
-                        Core.LoadRom(spec, crt.SelectedRomType, path);
+                        rType = crt.SelectedRomType;
                     }
                     else
                     {
@@ -273,7 +271,7 @@ namespace ObreLor.Forms.Base
                 }
                 
 
-                // Also reached after the chooser branch, with rType still NONE.
+                // Also reached after the chooser branch, with the chosen type.
                 Core.StartLoadingForm(spec, rType, path);
             }
         }
@@ -518,8 +516,6 @@ namespace ObreLor.Forms.Base
        
         private void toolStripButton1_Click_2(object sender, EventArgs e)
         {
-            PropertyMaxGet.GetMaxIndexesSF(Globals.SelectedGameSpec);
-            PropertyMaxGet.GetSummary(Globals.SelectedGameSpec);
         }
 
 
@@ -697,8 +693,7 @@ namespace ObreLor.Forms.Base
 
         private void SaveProjectAs()
         {
-            // The chosen file name is stored in LoadedPath only after SaveProject returns, so it
-            // is not used for that save.
+            // The project takes the chosen folder and name before it is saved there.
             SaveFileDialog sfd = new SaveFileDialog();
             var path = Globals.SelectedGameSpec.LoadedPath;
             sfd.Filter = "ObreLor File (*.tc)|*.tc|All files (*.*)|*.*";
@@ -706,6 +701,8 @@ namespace ObreLor.Forms.Base
 
             if (sfd.ShowDialog() == DialogResult.OK)
             {
+                Globals.SelectedGameSpec.ProjectName = Path.GetFileNameWithoutExtension(sfd.FileName);
+                ObreLor.Project.ProjectHandler.SetActiveResource(Globals.SelectedGameSpec, Path.GetDirectoryName(sfd.FileName));
                 ObreLor.Project.ProjectHandler.SaveProject(Globals.SelectedGameSpec);
                 Globals.SelectedGameSpec.LoadedPath = sfd.FileName;
             }
@@ -749,7 +746,7 @@ namespace ObreLor.Forms.Base
         private void toolStripButton1_Click_3(object sender, EventArgs e)
         {
             GameJJBA spec = (GameJJBA)Globals.SelectedGameSpec;
-            Sprite s0 = spec.SpriteGroups[0].GetSprite(0);
+            NormalSpriteDef s0 = spec.SpriteGroups[0].GetSprite(0);
             
             // Zero-fills fixed ranges of this game's data, given as start address and byte length.
             spec.Data.FillBlock(0x02A86B92, 65134, 0);

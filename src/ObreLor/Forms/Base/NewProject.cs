@@ -295,7 +295,7 @@ namespace ObreLor.Forms.Base
                     newProjectSpec.Data.LoadRomData(sourceDir, foundRomType);
 
                     bool proceed = true;
-                    bool currentLoaded = Core.IsGameLoaded(gameType, ProjectType.None);
+                    bool currentLoaded = Core.IsGameLoaded(gameType, ProjectType.Project);
 
                     if (currentLoaded)
                     {

@@ -182,19 +182,6 @@ namespace ObreLor.Forms.Code
         /// </summary>
         private void btnCreateMod_Click(object sender, System.EventArgs e)
         {
-            NewMod nModForm = new NewMod(gpm);
-            if (nModForm.ShowDialog() == DialogResult.Cancel)
-                return;
-
-            ProgramMod programMod = new ProgramMod(nModForm.FinalName);
-
-            gpm.AddMod(programMod);
-
-            cbModList.Items.Add(programMod.Name);
-            cbModList.SelectedIndex = cbModList.Items.Count - 1;
-            modNum = cbModList.SelectedIndex;
-
-            OnModSelect();
         }
 
         /// <summary>
@@ -203,22 +190,6 @@ namespace ObreLor.Forms.Code
         /// </summary>
         private void btnAddCode_Click(object sender, System.EventArgs e)
         {
-            NewCode nCodeForm = new NewCode(spec, currentProgramMod);
-            if (nCodeForm.ShowDialog() == DialogResult.OK)
-            {
-                ProgramObject programObject = nCodeForm.NewObject;
-                lbCodeList.Items.Add(programObject.Name);
-                objectNames.Add(programObject.Name);
-                currentProgramMod.AddObject(programObject);
-
-                lbCodeList.Enabled = true;
-                btnAddCode.Enabled = true;
-                lbCodeList.SelectedIndex = lbCodeList.Items.Count - 1;
-
-                // Registers the code's address under the key "ProgramMod.<mod>.<object>", e.g.
-                // "ProgramMod.Intro.Timer".
-                rGroup.Set(programObject.ProgramData.Address, "ProgramMod." + currentProgramMod.Name + "." + programObject.Name);
-            }
         }
         private void OnSelectCodeChange(object sender, System.EventArgs e)
         {
@@ -236,7 +207,7 @@ namespace ObreLor.Forms.Code
         /// </summary>
         private void btnUpdateRef_Click(object sender, System.EventArgs e)
         {
-            SelectReference form = new SelectReference(spec);
+            FormSelectReference form = new FormSelectReference(spec);
             if (form.ShowDialog() == DialogResult.OK)
             {
                 currentProgramObject.AddReference(variableNames[variableNum], form.Reference, true);

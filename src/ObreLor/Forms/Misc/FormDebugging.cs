@@ -13,6 +13,8 @@ using ObreLor.GameRom;
 using SpriteCreator;
 using System.Security.Cryptography;
 using System.IO;
+using TileDef = ObreLor.Sprites.TileDef;
+using TileDataBlock = ObreLor.Sprites.TileDataBlock;
 
 namespace ObreLor.Forms.Misc
 {
@@ -196,8 +198,6 @@ namespace ObreLor.Forms.Misc
 		{
 			Dictionary<uint, List<int>> forceMotionIndexes = this.spec.ActionGuide.ForceMotionIndexes;
 			Dictionary<uint, int> actionLengths = this.spec.ActionGuide.ActionLengths;
-			List<SpriteRegion> regions = ((SpriteRegionGuide)this.spec.GuideMaster.GetGuide("SpriteRegionGuide")).SpriteRegions;
-			List<SpriteSessionRef> sessions = ((SpriteSessionGuide)this.spec.GuideMaster.GetGuide("SpriteSessionGuide")).CreationReferences;
 
 			forceMotionIndexes.Add(1, new List<int>(new int[] { 1, 2, 3 } ));
 			forceMotionIndexes.Add(2, new List<int>(new int[] { 1, 2, 3 }));
@@ -209,23 +209,12 @@ namespace ObreLor.Forms.Misc
 			actionLengths.Add(7, 3);
 			actionLengths.Add(8, 4);
 
-			regions.Add(new SpriteRegion(17,18,"FiveTag"));
-			regions.Add(new SpriteRegion(18, 17, "SixTag"));
-			regions.Add(new SpriteRegion(19, 16, "SevenTag"));
-			regions.Add(new SpriteRegion(20, 15, "EightTag"));
-
-			sessions.Add( new SpriteSessionRef("NewSessionRef"));
-			sessions.Add(new SpriteSessionRef("AnotherOne"));
-			sessions.Add(new SpriteSessionRef("AndAnotherOne"));
-			sessions.Add(new SpriteSessionRef("LastOne"));
 		}
 
 		private void ConfirmTestAdd()
 		{
 			Dictionary<uint, List<int>> forceMotionIndexes = this.spec.ActionGuide.ForceMotionIndexes;
 			Dictionary<uint, int> actionLengths = this.spec.ActionGuide.ActionLengths;
-			List<SpriteRegion> regions = ((SpriteRegionGuide)this.spec.GuideMaster.GetGuide("SpriteRegionGuide")).SpriteRegions;
-			List<SpriteSessionRef> sessions = ((SpriteSessionGuide)this.spec.GuideMaster.GetGuide("SpriteSessionGuide")).CreationReferences;
 
 			
 			resultMessage = "";
@@ -235,8 +224,6 @@ namespace ObreLor.Forms.Misc
 				// AddTestGuideData inserts into each collection: 4 to 8, 9194 to 9198, and 0 to 4.
 				UpdateAssertionMessage("Force motions loaded?", forceMotionIndexes.Count == 8);
 				UpdateAssertionMessage("Action Lengths loaded?", actionLengths.Count == 9198);
-				UpdateAssertionMessage("Sprite Regions Empty?", regions.Count == 4);
-				UpdateAssertionMessage("Sprite sessions loaded?", sessions.Count == 4);
 				this.ShowResult();
 			}
 		}
@@ -245,16 +232,12 @@ namespace ObreLor.Forms.Misc
 		{
 			Dictionary<uint, List<int>> forceMotionIndexes = this.spec.ActionGuide.ForceMotionIndexes;
 			Dictionary<uint, int> actionLengths = this.spec.ActionGuide.ActionLengths;
-			List<SpriteRegion> regions = ((SpriteRegionGuide)this.spec.GuideMaster.GetGuide("SpriteRegionGuide")).SpriteRegions;
-			List<SpriteSessionRef> sessions = ((SpriteSessionGuide)this.spec.GuideMaster.GetGuide("SpriteSessionGuide")).CreationReferences;
 
 			resultMessage = "";
 			if (this.spec.Type == GameType.Game3S)
 			{
 				UpdateAssertionMessage("Force motions loaded?", forceMotionIndexes.Count == 4);
 				UpdateAssertionMessage("Action Lengths loaded?", actionLengths.Count == 9194);
-				UpdateAssertionMessage("Sprite Regions Empty?", regions.Count == 0);
-				UpdateAssertionMessage("Sprite sessions loaded?", sessions.Count == 0);	
 				this.ShowResult();
 			}
 
@@ -341,8 +324,6 @@ namespace ObreLor.Forms.Misc
 
 		private void GetUnitPropertyMax()
 		{
-			PropertyMaxGet.GetMaxIndexesJJBA(spec);
-			PropertyMaxGet.GetSummary(spec);
 		}
 
 		private void TestProgramFile()

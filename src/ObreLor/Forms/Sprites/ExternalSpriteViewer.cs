@@ -46,7 +46,35 @@ namespace ObreLor.Forms.Sprites
 
         private void InitializeToolbar()
         {
+            Panel.AssignSpritePanelButton(SpritePanelCommand.ZoomIn, tsbZoomIn);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.ZoomOut, tsbZoomOut);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.ResetZoom, tsbZoom100);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.Center, tsbCenter);
 
+            // Read once here. The designer leaves this button disabled.
+            tsbToggleSpriteOutline.Checked = Panel.DrawSpriteOutline;
+
+            fixedCenterToolStripMenuItem.Click += (x, y) => Panel.ToggleFixed();
+            // The checked state is read from the panel each time the menu opens, so it matches the
+            // mode whatever changed it.
+            toolStripSplitButton1.DropDownOpening += (x, y) => fixedCenterToolStripMenuItem.Checked = Panel.PositionMode == PositionMode.FixedMiddle;
+
+            Panel.AssignSpritePanelButton(SpritePanelCommand.CollisionOption, btnClsnCmd);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.Clsn1, btnClsnOpt1);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.Clsn2, btnClsnOpt2);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.Clsn3, btnClsnOpt3);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.Clsn4, btnClsnOpt4);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.Clsn5, btnClsnOpt5);
+            Panel.AssignSpritePanelButton(SpritePanelCommand.Clsn6, btnClsnOpt6);
+
+            // Needs at least six collision name entries, each with two or more elements.
+            btnClsnOpt1.Tag = gameSpec.UnitSpec.AllCollisionIndexNames[0][1];
+            btnClsnOpt2.Tag = gameSpec.UnitSpec.AllCollisionIndexNames[1][1];
+            btnClsnOpt3.Tag = gameSpec.UnitSpec.AllCollisionIndexNames[2][1];
+            btnClsnOpt4.Tag = gameSpec.UnitSpec.AllCollisionIndexNames[3][1];
+            btnClsnOpt5.Tag = gameSpec.UnitSpec.AllCollisionIndexNames[4][1];
+            btnClsnOpt6.Tag = gameSpec.UnitSpec.AllCollisionIndexNames[5][1];
+            Panel.UpdateCollisionOption(btnClsnCmd);
         }
 
         /// <summary>

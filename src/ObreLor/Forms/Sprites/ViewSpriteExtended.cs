@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using ObreLor.Assets;
 using ObreLor.Controls;
 using ObreLor.GameData;
+using ObreLor.Records;
 using ObreLor.Sprites;
 
 using FH = ObreLor.Forms.FH;
@@ -58,6 +59,7 @@ namespace ObreLor.Forms.Sprites
         GamePalette[] allPaletteSets;
 
         private int initCRamNum;
+        private int spriteNum = -1;
         private int groupNum;
         private int groupWidthNum;
         private int groupHeightNum;
@@ -106,6 +108,51 @@ namespace ObreLor.Forms.Sprites
             autoSelectData = false;
 
             spritePanelExtended.ConfigureGraphicsToolbar(graphicsPanelToolbar);
+
+            // The staged sprite is written back when the editor closes.
+            FormClosing += (o, e) => ApplySprite();
+        }
+
+        /// <summary>
+        /// Puts the staged copy's header sizes, tile data and groups into the group's own sprite,
+        /// moves its record when the size changed, and ends the edit with
+        /// RecordSpaceGroup.OperationComplete, which writes the pending sprite definitions.
+        /// </summary>
+        private void ApplySprite()
+        {
+            if (spriteDef == null)
+            {
+                return;
+            }
+
+            NormalSpriteDef target = spriteGroup.GetSprite(spriteNum);
+            int oldSize = target.SizeInBytes;
+
+            target.SpriteHeader.CRamSize = spriteDef.SpriteHeader.CRamSize;
+            target.SpriteHeader.RealCRamSize = spriteDef.SpriteHeader.RealCRamSize;
+
+            // The new entries take hold of their blocks before the old ones let go, so a block
+            // they share is not freed.
+            List<TileDef> oldTileData = new List<TileDef>(target.TileData);
+            target.TileData.Clear();
+            foreach (TileDef def in spriteDef.TileData)
+            {
+                TileDef newDef = def.GetCopy(target);
+                newDef.LoadTileDataBlock(0);
+                target.TileData.Add(newDef);
+            }
+            oldTileData.ForEach(x => x.ClearData());
+
+            target.Groups.Clear();
+            spriteDef.Groups.ForEach(x => target.Groups.Add(x.GetCopy()));
+
+            if (target.SizeInBytes != oldSize)
+            {
+                target.Resize(target.SizeInBytes);
+            }
+
+            SpriteDefHelper.PendUpdate(spec, target);
+            RecordSpaceGroup.OperationComplete(spec);
         }
 
         private void Initialize()
@@ -189,6 +236,10 @@ namespace ObreLor.Forms.Sprites
             {
                 return;
             }
+
+            // The sprite being left is written back before the next one is staged.
+            ApplySprite();
+            spriteNum = cbSprites.SelectedIndex;
 
             // Stage() is used on the sprite taken from the group, and every later edit goes to the
             // object it returns.
@@ -904,6 +955,21 @@ namespace ObreLor.Forms.Sprites
 
         private void btnAddData_Click(object sender, EventArgs e)
         {
+            // A new entry is a copy of the selected one (same data block and destination), which
+            // can then be given its own destination; without a selected entry there is no data to
+            // point at.
+            if (tileDef == null)
+            {
+                return;
+            }
+
+            spriteDef.TileData.Add(tileDef.GetCopy(spriteDef));
+            FH.UpdateIndexedList(cbData, spriteDef.TileData.Count, "{0:D2}");
+
+            panelDataBuffer.LoadSprite(spriteDef, allPaletteSets[colorNum].GetPaletteSet());
+            spritePanelExtended.LoadSprite(spec, spriteDef, allPaletteSets[colorNum]);
+
+            cbData.SelectedIndex = spriteDef.TileData.Count - 1;
         }
 
         private void btnChangeCRamSize_Click(object sender, EventArgs e)

@@ -67,6 +67,8 @@ namespace ObreLor.Forms.Palettes.Jojo
         /// </summary>
         void OnSpriteGroupSelect()
         {
+            // Sprites are shown with the debug palette of the same group index.
+            sh.LoadSpriteGroup(spec.SpriteGroups[groupIndex], ((GameJJBA)spec).GetDebugPaletteSet(groupIndex).GetPalette(0), -1);
             ((Panel)spriteSelector.Parent).AutoScrollPosition = new Point(0, 0);
         }
 

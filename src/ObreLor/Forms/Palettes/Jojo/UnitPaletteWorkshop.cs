@@ -115,7 +115,7 @@ namespace ObreLor.Forms.Palettes.Jojo {
             spriteSelector.OnTileIndexChanged += OnDisplayRefSelect;
             SetupSelectorContextMenu();
 
-			modeRGB = ca.ColorMode == SpriteCreator.ColorMode.RGB;
+			modeRGB = ca.ColorMode == ColorMode.RGB;
 			rbRGB.Checked = modeRGB;
 			rbHSL.Checked = !modeRGB;
 
@@ -431,7 +431,7 @@ namespace ObreLor.Forms.Palettes.Jojo {
             if (gpIndex == -1) {
                 gpIndex = gamePalettes.Count;
                 gamePalettes.Add(tmpGamePalette);
-                palettes.Add(tmpGamePalette.GetPalette());
+                palettes.Add(tmpGamePalette.GetPalette(0));
             }
 
             srcRef.PaletteRef = gpIndex;
@@ -483,7 +483,7 @@ namespace ObreLor.Forms.Palettes.Jojo {
         private List<Color[]> GetActivePalettes() {
             var output = new List<Color[]>();
             for (int i = 0; i < gamePalettes.Count; i++) {
-                output.Add(gamePalettes[i].GetPalette());
+                output.Add(gamePalettes[i].GetPalette(0));
             }
             return output;
         }
@@ -1130,7 +1130,8 @@ namespace ObreLor.Forms.Palettes.Jojo {
         }
 
         private void btnAddPalette_Click(object sender, EventArgs e) {
-            NewPaletteSelector frmNew = new NewPaletteSelector(spec, GetExistingPalettes(), activeRefGroup);
+            // One palette per colour option (A, B, C, S, Start) for the unknown colour offset.
+            NewPaletteSelector frmNew = new NewPaletteSelector(spec, GetExistingPalettes(), activeRefGroup, 5);
 
             if (frmNew.ShowDialog() == DialogResult.OK) {
                 Type t = frmNew.SelectedForm.GetType();

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using ObreLor.GameRom;
+
+namespace ObreLor.Forms
+{
+    /// <summary>
+    /// Passes collision boxes between a sprite panel and the collision tab: the tab pushes the boxes
+    /// of the current collision node, the panel reports a box the user has moved.
+    /// </summary>
+    public class CollisionRelay
+    {
+        private List<CollisionBox> boxes = new List<CollisionBox>();
+        private DataNode collisionNode;
+
+        /// <summary>
+        /// Raised by the tab side when new boxes are pushed (the panel redraws).
+        /// </summary>
+        public event Action<List<CollisionBox>> BoxesChanged;
+        /// <summary>
+        /// Raised by the panel side when a box has been moved or resized.
+        /// </summary>
+        public event Action<CollisionBox> BoxMoved;
+
+        public List<CollisionBox> Boxes { get { return boxes; } }
+        public DataNode CollisionNode { get { return collisionNode; } }
+
+        public void SetBoxes(DataNode allCollisionNode, List<CollisionBox> newBoxes)
+        {
+            collisionNode = allCollisionNode;
+            boxes = newBoxes;
+            if (BoxesChanged != null) BoxesChanged(boxes);
+        }
+
+        public void Clear()
+        {
+            SetBoxes(null, new List<CollisionBox>());
+        }
+
+        public void MoveBox(CollisionBox box)
+        {
+            if (BoxMoved != null) BoxMoved(box);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace ObreLor.UnitData
+{
+    /// <summary>
+    /// No base limits are known for this game, so the list is empty and every count comes from the
+    /// ROM data when the units load.
+    /// </summary>
+    public class UnitPropertyMaxNG : UnitPropertyMax
+    {
+        public UnitPropertyMaxNG()
+        {
+            MaxValues = new List<Dictionary<PropertyType, int>>();
+        }
+    }
+}
