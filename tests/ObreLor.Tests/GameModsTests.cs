@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ObreLor.Tests
 {
-    [Collection("MainWindow")]
+    [Collection("Globals")]
     public class GameModsTests
     {
         /// <summary>Every tile of every sprite, decoded the way the game's CHAR DMA does.</summary>
@@ -46,7 +46,7 @@ namespace ObreLor.Tests
             GameJJBA spec = MainWindow.Open(rom.Rom.WriteCombined(), RomType.COMBINED);
 
             // Tools › Game Modifications: one button per mod; Free Up Space needs the original ROM.
-            var form = (FormGameModification)FormCore.LoadShowGameForm(Globals.SelectedGameType, Globals.SelectedProjectType, GameFormType.GameModification);
+            var form = (FormGameModification)FormDriver.Open(GameType.GameJJBA, GameFormType.GameModification);
             Button[] buttons = form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().ToArray();
             Assert.Equal(new[] { "Combine Tile Usage", "Free Up Space" }, buttons.Select(x => x.Text));
             Assert.True(buttons[0].Enabled);

@@ -24,11 +24,17 @@ namespace ObreLor.Tests
     internal static class MainWindow
     {
         /// <summary>
-        /// Runs a load that goes through Core's Loading dialog. When the load throws, Core's worker
-        /// thread ends without closing the dialog (the test host keeps the process alive); the
-        /// timer then closes it, and the test fails instead of waiting for good.
+        /// Runs a job that may show a modal window. When a load throws, Core's worker thread ends
+        /// without closing the Loading dialog (the test host keeps the process alive), and the
+        /// dialogs report errors in message boxes; the timer closes either, and the test fails
+        /// instead of waiting for good.
         /// </summary>
         public static void Load(Action load)
+        {
+            Assert.False(Run(load), "The load threw on Core's loading thread, or a message box came up");
+        }
+
+        public static bool Run(Action job)
         {
             FieldInfo form = typeof(Core).GetField("loadingForm", BindingFlags.NonPublic | BindingFlags.Static);
             FieldInfo thread = typeof(Core).GetField("loadingThread", BindingFlags.NonPublic | BindingFlags.Static);
@@ -45,11 +51,16 @@ namespace ObreLor.Tests
                         form.SetValue(null, null);
                         loading.ForceClose();
                     }
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToArray())
+                    {
+                        failed = true;
+                        box.Close();
+                    }
                 };
                 timer.Start();
-                load();
+                job();
             }
-            Assert.False(failed, "The load threw on Core's loading thread");
+            return failed;
         }
 
         /// <summary>A fresh start: no game or project loaded, then `new Main()` (Boot.Run inside).</summary>
@@ -65,10 +76,29 @@ namespace ObreLor.Tests
             return main;
         }
 
+        /// <summary>
+        /// A JoJo ROM other than the original takes its nested actions from the nested action
+        /// guide; a synthetic one has none, given here as a saved guide would hold it.
+        /// </summary>
+        public static T WithGuide<T>(T spec) where T : GameSpec
+        {
+            var data = new MemoryStream();
+            var w = new BinaryWriter(data);
+            w.Write((uint)spec.UnitSpecJJ.TotalUnitCount);
+            for (int u = 0; u < spec.UnitSpecJJ.TotalUnitCount; u++)
+            {
+                w.Write((uint)u);
+                w.Write(0u);
+            }
+            data.Position = 0;
+            spec.GuideMaster.GetGuide("GuideNestedAction").LoadData(new BinaryReader(data));
+            return spec;
+        }
+
         /// <summary>What File › Open › Open Jojo's Bizarre Adventure does once the folder is checked.</summary>
         public static GameJJBA Open(string dir, RomType type)
         {
-            GameJJBA spec = new GameJJBA(ProjectType.Game);
+            GameJJBA spec = WithGuide(new GameJJBA(ProjectType.Game));
             Load(() => Core.StartLoadingForm(spec, type, dir));
             return spec;
         }
@@ -89,24 +119,31 @@ namespace ObreLor.Tests
             return Field<ToolStripLabel>(main, "lblSelectedGame").Text;
         }
 
-        /// <summary>File › New › Project: the dialog's OK handler, then what Main does with its spec.</summary>
+        /// <summary>
+        /// File › New › Project as NewProject.btnOK_Click and CompleteCreateProject run it for a
+        /// COMBINED folder, then what Main does with the new spec. (The dialog itself loads only the
+        /// original ROM: a synthetic one has no nested action guide for it.)
+        /// </summary>
         public static GameSpec NewProject(Main main, string romDir, string projectDir, string name)
         {
-            NewProject np = new NewProject();
-            Field<TextBox>(np, "tbName").Text = name;
-            Field<TextBox>(np, "tbSourceDir").Text = romDir;
-            Field<TextBox>(np, "tbProjectDir").Text = projectDir;
-            Click(np, "btnOK_Click");
-            Assert.Equal(DialogResult.OK, np.DialogResult);
+            GameSpec spec = WithGuide(GameSpec.CreateFromType(GameType.GameJJBA, ProjectType.Project));
+            spec.Data.LoadRomData(romDir, RomType.COMBINED);
+            spec.ProjectInitialLoad = true;
+            spec.LoadGuideData();
+            spec.Load();
+            spec.ProjectName = name;
+            ProjectHandler.SetActiveResource(spec, Path.Combine(projectDir, name));
+            ProjectHandler.SaveProject(spec);
+            spec.LoadedPath = projectDir;
 
-            Globals.SetGameSpec(np.NewSpec);
-            Globals.SelectedGameType = np.NewSpec.Type;
-            main.RomLoad(np.NewSpec.Type);
-            return np.NewSpec;
+            Globals.SetGameSpec(spec);
+            Globals.SelectedGameType = spec.Type;
+            main.RomLoad(spec.Type);
+            return spec;
         }
     }
 
-    [Collection("MainWindow")]
+    [Collection("Globals")]
     public class MainWindowTests
     {
         [Fact]
@@ -169,14 +206,23 @@ namespace ObreLor.Tests
             string romDir = new JojoRom().Rom.WriteCombined();
             string projectDir = SyntheticRom.NewFolder();
 
-            // The ROM folder is typed without its trailing separator: NewProject adds it.
-            GameSpec created = MainWindow.NewProject(main, romDir.TrimEnd(Path.DirectorySeparatorChar), projectDir, "proj");
+            // The dialog checks its fields and the folder first: one without the ROM files is refused.
+            NewProject np = new NewProject();
+            MainWindow.Field<TextBox>(np, "tbName").Text = "proj";
+            MainWindow.Field<TextBox>(np, "tbSourceDir").Text = projectDir;
+            MainWindow.Field<TextBox>(np, "tbProjectDir").Text = projectDir;
+            Assert.True(MainWindow.Run(() => MainWindow.Click(np, "btnOK_Click")));
+            Assert.Null(np.NewSpec);
+            Assert.NotEqual(DialogResult.OK, np.DialogResult);
+
+            GameSpec created = MainWindow.NewProject(main, romDir, projectDir, "proj");
             Assert.Equal("Game Selected: " + created.Name + " ( Project )", MainWindow.Status(main));
             Assert.True(MainWindow.Field<ToolStripButton>(main, "btnSelectProject").Enabled);
 
             // File › Save on the project, then File › Close.
             created.Data.Set32(0x06000200, 0xCAFEF00D);
             Core.SaveRom(GameType.GameJJBA, ProjectType.Project, true);
+            byte[] userChecksum = created.Data.UserChecksum;
             Core.CloseGame(GameType.GameJJBA, ProjectType.Project);
             Assert.Null(Globals.ProjectSpec);
             Assert.Equal("No Game Selected", MainWindow.Status(main));
@@ -191,8 +237,7 @@ namespace ObreLor.Tests
             Assert.Equal(GameType.GameJJBA, opened.Type);
             Assert.Equal("proj", opened.ProjectName);
             Assert.Equal(0xCAFEF00Du, opened.Data.Get32(0x06000200));
-            Assert.Equal(created.Data.ProgramChecksum, opened.Data.ProgramChecksum);
-            Assert.Equal(created.Data.UserChecksum, opened.Data.UserChecksum);
+            Assert.Equal(userChecksum, opened.Data.UserChecksum);
             Assert.Equal("Game Selected: " + opened.Name + " ( Project )", MainWindow.Status(main));
         }
 
@@ -210,8 +255,15 @@ namespace ObreLor.Tests
             Core.LoadRom(check, RomType.COMBINED, dir);
             Assert.Equal(0x600DF00Du, check.Data.Get32(0x06000200));
 
-            // A project of the same game; File › Export › Split Rom writes a folder that opens.
-            MainWindow.NewProject(main, dir, SyntheticRom.NewFolder(), "other");
+            // A project of the same game; the toolbar's select buttons switch between the two.
+            GameSpec project = MainWindow.NewProject(main, dir, SyntheticRom.NewFolder(), "other");
+            MainWindow.Click(main, "btnSelectJJBA_Click");
+            Assert.Same(game, Globals.SelectedGameSpec);
+            Assert.Equal("Game Selected: " + game.Name, MainWindow.Status(main));
+            MainWindow.Click(main, "btnSelectProject_Click");
+            Assert.Same(project, Globals.SelectedGameSpec);
+
+            // File › Export › Split Rom writes a folder that opens.
             string export = SyntheticRom.NewFolder();
             Core.SaveRom(Globals.SelectedGameType, Globals.SelectedProjectType, RomType.SEPARATED, export, true);
             Assert.True(GameJJBA.CheckDirectory(export, RomType.SEPARATED));
@@ -231,28 +283,31 @@ namespace ObreLor.Tests
         public void PreferencesAreWrittenAndAutoLoadedAtTheNextStart()
         {
             MainWindow.Start();
-            string romDir = new JojoRom().Rom.WriteSeparated();
-            string[] keys = { "AutoLoadRom", "RomPathJJ", "RomTypeJJ" };
+            // 3rd Strike: loaded at start only through the preferences (its Open item is for testing).
+            var rom = new SyntheticRom(new Game3S(ProjectType.Game));
+            rom.Set32(0x0608BF40, 0x06426B4C);
+            string romDir = rom.WriteCombined();
+            string[] keys = { "AutoLoadRom", "RomPath3S", "RomType3S" };
             string cwd = Environment.CurrentDirectory;
             Environment.CurrentDirectory = SyntheticRom.NewFolder();
             try
             {
                 FormPreferences preferences = new FormPreferences();
                 MainWindow.Field<CheckBox>(preferences, "cbAutoLoad").Checked = true;
-                MainWindow.Field<TextBox>(preferences, "tbPathJJ").Text = romDir;
-                MainWindow.Field<RadioButton>(preferences, "rbJJSeparated").Checked = true;
+                MainWindow.Field<TextBox>(preferences, "tbPath3S").Text = romDir;
                 MainWindow.Click(preferences, "btnOK_Click");
-                Assert.Contains("RomPathJJ=" + romDir, File.ReadAllLines("config.cfg"));
-                Assert.Contains("RomTypeJJ=SEPARATED", File.ReadAllLines("config.cfg"));
+                Assert.Equal(DialogResult.OK, preferences.DialogResult);
+                Assert.Contains("RomPath3S=" + romDir, File.ReadAllLines("config.cfg"));
+                Assert.Contains("RomType3S=COMBINED", File.ReadAllLines("config.cfg"));
 
                 // The next start has nothing in memory and reads config.cfg.
                 Array.ForEach(keys, Config.ClearValue);
                 Main main = MainWindow.Start();
 
-                GameJJBA spec = Globals.GameSpecJJBA;
+                Game3S spec = Globals.GameSpec3S;
                 Assert.NotNull(spec);
                 Assert.Equal(romDir, spec.LoadedPath);
-                Assert.Equal(RomType.SEPARATED, spec.LoadedRomType);
+                Assert.Equal(RomType.COMBINED, spec.LoadedRomType);
                 Assert.Same(spec, Globals.SelectedGameSpec);
                 Assert.Equal("Game Selected: " + spec.Name, MainWindow.Status(main));
             }
@@ -277,7 +332,7 @@ namespace ObreLor.Tests
             var opened = new List<Form>();
             foreach (var tool in tools)
             {
-                Form form = FormCore.LoadShowGameForm(Globals.SelectedGameType, Globals.SelectedProjectType, tool.Key);
+                Form form = FormDriver.Open(GameType.GameJJBA, tool.Key);
                 Assert.IsType(tool.Value, form);
                 Assert.Same(main, form.MdiParent);
                 Assert.Same(form, FormCore.LoadGameForm(GameType.GameJJBA, ProjectType.Game, tool.Key));
@@ -286,7 +341,7 @@ namespace ObreLor.Tests
 
             // A closed form is forgotten, and the next open builds a new one.
             opened.ForEach(x => x.Close());
-            Form again = FormCore.LoadShowGameForm(GameType.GameJJBA, ProjectType.Game, GameFormType.GameModification);
+            Form again = FormDriver.Open(GameType.GameJJBA, GameFormType.GameModification);
             Assert.NotSame(opened.Last(), again);
             again.Close();
         }

@@ -70,6 +70,13 @@ namespace ObreLor.Tests
             return shop;
         }
 
+        /// <summary>Closes the workshop and the sprite viewer it opened for its preview.</summary>
+        private static void CloseThirdStrikeWorkshop(Form shop)
+        {
+            shop.Close();
+            FormCore.LoadGameForm(GameType.Game3S, ProjectType.Game, GameFormType.SpriteViewer).Close();
+        }
+
         [Fact]
         public void AColourSetInTheThirdStrikeWorkshopIsWrittenAsA16BitWordIntoThePalette()
         {
@@ -93,7 +100,7 @@ namespace ObreLor.Tests
             }
             finally
             {
-                shop.Close();
+                CloseThirdStrikeWorkshop(shop);
             }
         }
 
@@ -119,7 +126,7 @@ namespace ObreLor.Tests
             }
             finally
             {
-                shop.Close();
+                CloseThirdStrikeWorkshop(shop);
                 File.Delete(file);
             }
         }
@@ -160,7 +167,7 @@ namespace ObreLor.Tests
         }
 
         [Fact]
-        public void AJojoPaletteAddedBySpecificOffsetComesBackFromExportAndImport()
+        public void AJojoPaletteAddedBySpecificOffsetWithASpriteComesBackFromExportAndImport()
         {
             GameJJBA spec = new JojoRom().Load();
             var descriptions = spec.UnitSpec.PaletteDescriptions;
@@ -175,6 +182,21 @@ namespace ObreLor.Tests
                 Assert.Equal("Group", added.GetGroup(0).Tag);
                 Assert.Equal(JojoRom.PaletteAddress, added.GetGroup(0).GetRef(0).ExternRef);
                 Assert.Equal(PaletteService.GetPalette(spec, JojoRom.PaletteAddress), FormDriver.Get<PaletteControl>(shop, "paletteControl").Palette);
+
+                // Sprites › Add: the dialog shows the first group's two sprites; a double-click
+                // adds the second to the palette.
+                int tiles = -1;
+                FormDriver.When<FormSelectSprite>(x =>
+                {
+                    var selector = FormDriver.Get<SpriteSelector>(x, "spriteSelector");
+                    tiles = selector.Tiles.Count;
+                    FormDriver.Raise(selector, "OnDoubleClickTile", 1, "");
+                });
+                FormDriver.Click(FormDriver.Get<Button>(shop, "btnAddSprite"));
+                Assert.Equal(2, tiles);
+                SpriteRef sprite = added.GetGroup(0).GetRef(0).SpriteRefs.Single();
+                Assert.Equal(0, sprite.GroupNum);
+                Assert.Equal(1, sprite.SpriteNum);
 
                 int count = descriptions.Count;
                 string exported = JsonConvert.SerializeObject(descriptions);

@@ -243,6 +243,9 @@ namespace ObreLor.GameData
                 for (int si = 0; si < group.Count; si++)
                 {
                     var sprite = group.GetSprite(si);
+                    // Empty slots hold no sprite.
+                    if (sprite == null)
+                        continue;
                     for (int tdIndex = 0; tdIndex < sprite.TileData.Count; tdIndex++)
                     {
                         TileDef td = sprite.TileData[tdIndex];

@@ -80,7 +80,11 @@ namespace ObreLor.Forms
             cbUnit.SelectedIndexChanged += (x, y) => OnControlChanged(() => OnUnitSelect(cbUnit.SelectedIndex));
             cbGroup.SelectedIndexChanged += (x, y) => OnControlChanged(() => OnGroupSelect(cbGroup.SelectedIndex));
             cbAction.SelectedIndexChanged += (x, y) => OnControlChanged(() => OnActionSelect(cbAction.SelectedIndex));
-            lbData.SelectedIndexChangedEx += (x, y) => OnControlChanged(() => OnDataSelect(lbData.SelectedIndex));
+            // The list reports its changes once the application is idle, also those the selector
+            // made itself; only a row other than the selected one is a new selection.
+            lbData.SelectedIndexChangedEx += (x, y) => {
+                if (lbData.SelectedIndex != dataIndex) { OnControlChanged(() => OnDataSelect(lbData.SelectedIndex)); }
+            };
 
             if (cbNested != null)
             {

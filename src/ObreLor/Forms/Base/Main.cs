@@ -363,17 +363,19 @@ namespace ObreLor.Forms.Base
         private void OnClickSelectNG(object sender, EventArgs e)
         {
             Globals.SelectedGameType = GameType.GameNG;
+            Globals.SelectedProjectType = ProjectType.Game;
             UpdateSelectedGame();
         }
 
         private void OnClickSelect2I(object sender, EventArgs e)
         {
             Globals.SelectedGameType = GameType.Game2I;
+            Globals.SelectedProjectType = ProjectType.Game;
             UpdateSelectedGame();
         }
 
         /// <summary>
-        /// Unlike the NG and 2I buttons, this also resets the project type to Game so a previous
+        /// Like the other game buttons, this also resets the project type to Game so a previous
         /// project selection is not kept.
         /// </summary>
         private void OnClickSelect3S(object sender, EventArgs e)
