@@ -83,7 +83,8 @@ namespace ObreLor.Forms
             // The list reports its changes once the application is idle, also those the selector
             // made itself; only a row other than the selected one is a new selection.
             lbData.SelectedIndexChangedEx += (x, y) => {
-                if (lbData.SelectedIndex != dataIndex) { OnControlChanged(() => OnDataSelect(lbData.SelectedIndex)); }
+                int row = GetSelectedRow();
+                if (row != dataIndex) { OnControlChanged(() => OnDataSelect(row)); }
             };
 
             if (cbNested != null)
@@ -198,6 +199,18 @@ namespace ObreLor.Forms
             }
 
             change();
+        }
+
+        /// <summary>
+        /// First selected row, read from the items (the list's own indexes need its window).
+        /// </summary>
+        private int GetSelectedRow()
+        {
+            for (int i = 0; i < lbData.Items.Count; i++)
+            {
+                if (lbData.Items[i].Selected) { return i; }
+            }
+            return -1;
         }
 
         private bool ConfirmLeave()
