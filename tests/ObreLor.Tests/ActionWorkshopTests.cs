@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using LorleRel.Controls;
@@ -31,14 +30,9 @@ namespace ObreLor.Tests
             units.Dispose();
         }
 
-        private static object Builder(string name, params object[] args)
-        {
-            return typeof(UnitsTests).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
-        }
-
         private Game3S Load3S()
         {
-            Game3S spec = (Game3S)FormDriver.Call(units, "Load3S");
+            Game3S spec = units.Load3S();
             Globals.SetGameSpec(spec);
             return spec;
         }
@@ -118,8 +112,8 @@ namespace ObreLor.Tests
         public void TheJojoWorkshopListsAUnitsGroupActionsAndASpriteChosenInTheSelectorGoesIntoTheMotion32()
         {
             // Nested action J of unit 0 becomes one Motion32 showing sprite 0 of group 0.
-            JojoRom jojo = (JojoRom)Builder("BuildJojo");
-            uint j = (uint)Builder("J", 0);
+            JojoRom jojo = UnitsTests.BuildJojo();
+            uint j = UnitsTests.J(0);
             jojo.Rom.Set16(j, 0x0020);
             jojo.Rom.Set8(j + 2, 0x80);
             jojo.Rom.Set32(j + 4, JojoRom.Sprite0Address);
@@ -128,8 +122,8 @@ namespace ObreLor.Tests
             for (int u = 0; u < 26; u++)
                 nested[u] = new List<uint>();
             nested[0].Add(j);
-            nested[1].Add((uint)Builder("J", 1));
-            GameJJBA spec = (GameJJBA)FormDriver.Call(units, "LoadJojo", jojo, nested);
+            nested[1].Add(UnitsTests.J(1));
+            GameJJBA spec = units.LoadJojo(jojo, nested);
             Globals.SetGameSpec(spec);
 
             var workshop = Open<ActionWorkshopJJ>(GameType.GameJJBA);

@@ -29,14 +29,14 @@ namespace ObreLor.Tests
         private static uint A1(int u) { return JojoActions(u); }
         private static uint A2(int u) { return JojoActions(u) + 0x20; }
         private static uint N(int u) { return JojoActions(u) + 0x40; }
-        private static uint J(int u) { return JojoActions(u) + 0x60; }
+        internal static uint J(int u) { return JojoActions(u) + 0x60; }
         private const uint VsPalettes = 0x00210000;
 
         /// <summary>
         /// The sprites builder plus the unit tables of UnitSpecJJBA: units 0 and 1 hold the actions
         /// above in their first group, every other unit two empty groups.
         /// </summary>
-        private static JojoRom BuildJojo()
+        internal static JojoRom BuildJojo()
         {
             JojoRom jojo = new JojoRom();
             SyntheticRom rom = jojo.Rom;
@@ -89,7 +89,7 @@ namespace ObreLor.Tests
         /// The program's own load. A ROM that is not the base ROM takes its nested actions from the
         /// nested action guide, given here as a saved guide would hold it (null = no guide).
         /// </summary>
-        private GameJJBA LoadJojo(JojoRom jojo, Dictionary<int, List<uint>> nestedActions)
+        internal GameJJBA LoadJojo(JojoRom jojo, Dictionary<int, List<uint>> nestedActions)
         {
             string dir = jojo.Rom.WriteCombined();
             folders.Add(dir);
@@ -170,7 +170,7 @@ namespace ObreLor.Tests
         /// footer) and TweakMotion, AllCollision and AttackDetails groups. The first motion uses all
         /// collision index 400 + u and attack index 200 + u, both above the base limits.
         /// </summary>
-        private Game3S Load3S()
+        internal Game3S Load3S()
         {
             var spec = new Game3S(ProjectType.Game);
             var rom = new SyntheticRom(spec);

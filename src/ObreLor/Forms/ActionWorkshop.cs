@@ -149,6 +149,11 @@ namespace ObreLor.Forms
         /* EVENTS */
 
         protected void OnClosed(object sender, FormClosedEventArgs e) {
+            // A viewer docked inside this form goes with it; a floating one stays for the other
+            // forms that share it.
+            if (viewerAssist != null && viewerAssist.ViewerSet && !viewerAssist.Viewer.TopLevel) {
+                viewerAssist.Viewer.Close();
+            }
         }
 
         protected virtual void spriteViewerToolStripMenuItem_Click(object sender, EventArgs e) {

@@ -37,7 +37,7 @@ namespace ObreLor.GameRom
             { NodeType.AllCollisionNG, AllCollisionSF() },
             { NodeType.AllCollision2I, AllCollisionSF() },
             { NodeType.AllCollision3S, AllCollisionSF() },
-            { NodeType.AllCollisionJJBA, new NodeValue[] { V("clsn1", 2), V("clsn2", 2), V("clsn3", 2), V("clsn4", 2) } },
+            { NodeType.AllCollisionJJBA, new NodeValue[] { V("base", 1), V("hittable1", 1), V("hittable2", 1), V("hittable3", 1), V("attack1", 1), V("attack2", 1), V("param6", 2) } },
 
             // Properties
             { NodeType.TweakMotion, Values(8) },
