@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using ObreLor.GameData;
 
+// The program keeps the loaded games in static state (Globals, the record and sprite hooks), so
+// the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ObreLor.Tests
 {
     /// <summary>
