@@ -189,32 +189,9 @@ namespace ObreLor.Controls
 
         private static Color FromHsl(float h, float s, float l)
         {
-            s = Math.Max(0f, Math.Min(1f, s));
-            l = Math.Max(0f, Math.Min(1f, l));
-
-            float q = l < 0.5f ? l * (1 + s) : l + s - l * s;
-            float p = 2 * l - q;
-            float hk = h / 360f;
-
-            return Color.FromArgb(HueToChannel(p, q, hk + 1f / 3), HueToChannel(p, q, hk), HueToChannel(p, q, hk - 1f / 3));
-        }
-
-        private static int HueToChannel(float p, float q, float t)
-        {
-            if (t < 0) t += 1;
-            if (t > 1) t -= 1;
-
-            float value;
-            if (t < 1f / 6)
-                value = p + (q - p) * 6 * t;
-            else if (t < 0.5f)
-                value = q;
-            else if (t < 2f / 3)
-                value = p + (q - p) * (2f / 3 - t) * 6;
-            else
-                value = p;
-
-            return (int)Math.Round(value * 255);
+            int r, g, b;
+            ObreLor.Colors.ColorConverter.HlsToRgb(h, Math.Max(0f, Math.Min(1f, l)), Math.Max(0f, Math.Min(1f, s)), out r, out g, out b);
+            return Color.FromArgb(r, g, b);
         }
     }
 }

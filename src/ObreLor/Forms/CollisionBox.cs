@@ -17,10 +17,6 @@ namespace ObreLor.Forms
         /// Index of the collision node in its property group.
         /// </summary>
         public int Index;
-        /// <summary>
-        /// Position of the box inside its node, for nodes holding more than one box.
-        /// </summary>
-        public int SubIndex;
         public Rectangle Box;
         public Color Color;
         /// <summary>
@@ -28,11 +24,10 @@ namespace ObreLor.Forms
         /// </summary>
         public DataNode Node;
 
-        public CollisionBox(string key, int index, int subIndex, Rectangle box, Color color, DataNode node)
+        public CollisionBox(string key, int index, Rectangle box, Color color, DataNode node)
         {
             Key = key;
             Index = index;
-            SubIndex = subIndex;
             Box = box;
             Color = color;
             Node = node;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ObreLor.GameRom;
 
 namespace ObreLor.Forms
 {
@@ -10,9 +9,6 @@ namespace ObreLor.Forms
     /// </summary>
     public class CollisionRelay
     {
-        private List<CollisionBox> boxes = new List<CollisionBox>();
-        private DataNode collisionNode;
-
         /// <summary>
         /// Raised by the tab side when new boxes are pushed (the panel redraws).
         /// </summary>
@@ -22,19 +18,9 @@ namespace ObreLor.Forms
         /// </summary>
         public event Action<CollisionBox> BoxMoved;
 
-        public List<CollisionBox> Boxes { get { return boxes; } }
-        public DataNode CollisionNode { get { return collisionNode; } }
-
-        public void SetBoxes(DataNode allCollisionNode, List<CollisionBox> newBoxes)
+        public void SetBoxes(List<CollisionBox> boxes)
         {
-            collisionNode = allCollisionNode;
-            boxes = newBoxes;
             if (BoxesChanged != null) BoxesChanged(boxes);
-        }
-
-        public void Clear()
-        {
-            SetBoxes(null, new List<CollisionBox>());
         }
 
         public void MoveBox(CollisionBox box)

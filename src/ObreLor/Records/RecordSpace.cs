@@ -52,7 +52,7 @@ namespace ObreLor.Records
             this.locked = true;
         }
 
-        public static UInt32 Align(UInt32 address)
+        private static UInt32 Align(UInt32 address)
         {
             return (address + Alignment - 1) & ~(Alignment - 1);
         }

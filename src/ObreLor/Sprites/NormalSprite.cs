@@ -7,8 +7,9 @@ namespace ObreLor.Sprites
     /// <summary>
     /// A character sprite decoded from a NormalSpriteDef. Process expands every tile entry into a
     /// CRAM buffer; each group then draws Width x Height tiles from tile SourceTile on, column by
-    /// column from the right (the order SpriteCreator writes them in), each column top to bottom, centred on (XOffset, YOffset) from the
-    /// axis. Pixel colour = palette (colour code + paletteOffset), index 0 transparent.
+    /// column from the right (the order SpriteCreator writes them in), each column top to bottom,
+    /// centred on (XOffset, YOffset) from the axis. Pixel colour = palette (colour code +
+    /// paletteOffset), index 0 transparent.
     /// </summary>
     public class NormalSprite : Sprite
     {

@@ -10,13 +10,10 @@ namespace ObreLor.UnitData
     /// </summary>
     public class ActionGroupJJ : ActionGroup
     {
-        private bool owned;
-
-        private ActionGroupJJ(GameSpec spec, uint address, ActionType type, UnitJJ parent, int count, bool owned)
+        private ActionGroupJJ(GameSpec spec, uint address, ActionType type, UnitJJ parent, int count)
             : base(spec, address, type, parent)
         {
             this.count = count;
-            this.owned = owned;
 
             for (int i = 0; i < count; i++)
             {
@@ -42,7 +39,7 @@ namespace ObreLor.UnitData
         {
             if (!spec.MasterList.Contains(address))
             {
-                ActionGroupJJ group = new ActionGroupJJ(spec, address, type, parent, count, owned);
+                ActionGroupJJ group = new ActionGroupJJ(spec, address, type, parent, count);
 
                 if (spec.CreatingBaseRecords && owned)
                 {

@@ -139,6 +139,12 @@ namespace ObreLor.UnitData
                     {
                         DataNode node = action.GetNode(j);
 
+                        // Motions of 8 bytes carry neither index (as in ActionWorkshopSF).
+                        if (node.SizeInBytes <= 8)
+                        {
+                            continue;
+                        }
+
                         if (type == PropertyType.AllCollision && node is IUsesAllCollision)
                         {
                             count = Math.Max(count, (int)((IUsesAllCollision)node).AllCollisionIndex + 1);

@@ -9,8 +9,6 @@ using ObreLor.GameRom;
 using ObreLor.Records;
 using ObreLor.Sprites;
 
-
-
 namespace ObreLor.UnitData
 {
     /// <summary>

@@ -35,7 +35,6 @@ namespace LorleRel.Forms
         private GameSpec spec;
         private DataNode allCollisionNode;
         private CollisionRelay clsnRelay;
-        private ExternalSpriteViewer viewer;
         private VerifyHandler verification = new VerifyHandler();
         private bool loading;
 
@@ -80,7 +79,6 @@ namespace LorleRel.Forms
 
         public void AssociateViewer(ExternalSpriteViewer srcViewer)
         {
-            viewer = srcViewer;
             if (clsnRelay == null)
             {
                 ClsnRelay = srcViewer.Panel.ClsnRelay;
@@ -154,11 +152,11 @@ namespace LorleRel.Forms
                     if (group == null || index == 0 || index >= group.DataNodes.Count) { continue; }
 
                     DataNode boxNode = group.GetNode(index);
-                    boxes.Add(new CollisionBox(fields[i], index, 0, ReadBox(boxNode), boxColors[i % boxColors.Length], boxNode));
+                    boxes.Add(new CollisionBox(fields[i], index, ReadBox(boxNode), boxColors[i % boxColors.Length], boxNode));
                 }
             }
 
-            clsnRelay.SetBoxes(allCollisionNode, boxes);
+            clsnRelay.SetBoxes(boxes);
         }
 
         /// <summary>

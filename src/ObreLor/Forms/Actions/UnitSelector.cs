@@ -177,15 +177,6 @@ namespace ObreLor.Forms
             OnDataSelect(row);
         }
 
-        /// <summary>
-        /// Rebuilds the node list of the current action, e.g. after nodes were added or removed.
-        /// </summary>
-        public void ReloadData(int row)
-        {
-            FillDataList();
-            SelectData(Math.Min(row, lbData.Count - 1));
-        }
-
         #region Selection steps
 
         private void OnControlChanged(Action change)

@@ -139,7 +139,7 @@ namespace ObreLor.Forms.Base
         {
             // Versions are compared as doubles, so the stored value must parse as a number; a
             // missing entry defaults to "0.00", which makes the notice show on first run.
-            if (Convert.ToDouble(VersionInfo.Version, System.Globalization.CultureInfo.InvariantCulture) > Convert.ToDouble(RegistryCore.GetStringValue(RegSubKey.LastLoadVersion, "0.00"), System.Globalization.CultureInfo.InvariantCulture))
+            if (Convert.ToDouble(VersionInfo.Version) > Convert.ToDouble(RegistryCore.GetStringValue(RegSubKey.LastLoadVersion, "0.00")))
             {
                 MessageBox.Show(
                     "Hello, and thank you for testing out this program." + "\n" +

@@ -19,8 +19,6 @@ namespace ObreLor.Forms
 
         public ActionDataElement ActiveData { get; set; }
 
-        public DataNode Node { get { return node; } }
-
         public NodeLayout()
         {
             InitializeComponent();

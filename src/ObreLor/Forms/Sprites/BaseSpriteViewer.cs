@@ -37,8 +37,7 @@ namespace ObreLor.Forms.Sprites
         }
 
         /// <summary>
-        /// A collision box picked on the panel: the exposed key follows it, so the box type the
-        /// user works on stays visible.
+        /// A collision box picked on the panel is named, with its index, in the title.
         /// </summary>
         protected void OnCollisionIndexChanged(CollisionIndexExt ext)
         {
@@ -114,9 +113,9 @@ namespace ObreLor.Forms.Sprites
                 NormalSprite sprite = GetSprite(request);
                 if (sprite == null) { continue; }
 
-                // The bitmap's top-left is placed at the request position minus the sprite's
-                // axis, so the axis lands on the position.
-                infos.Add(new SpriteInfo(sprite, sprite.BaseX - sprite.AxisX, sprite.BaseY - sprite.AxisY,
+                // SpriteInfo places the bitmap's top-left at the request position minus the
+                // sprite's axis, so the axis lands on the position.
+                infos.Add(new SpriteInfo(sprite, 0, 0,
                     request.Palette ?? GetDefaultPalette()));
                 positions.Add(new Point(request.X, request.Y));
             }
@@ -143,7 +142,7 @@ namespace ObreLor.Forms.Sprites
                 return SpriteHandler.GetNormalSprite(gameSpec, (NormalSpriteDef)gameSpec.MasterList.GetRecordable(address), request.FlipX, request.FlipY);
             }
 
-            return (NormalSprite)SpriteHandler.GetSprite(gameSpec, address);
+            return (NormalSprite)SpriteHandler.GetSprite(gameSpec, address, 0, request.FlipX, request.FlipY);
         }
 
         /// <summary>

@@ -30,10 +30,6 @@ namespace ObreLor.Forms
             }
         }
 
-        public VerifyHandler()
-        {
-        }
-
         public void AddChild(VerifyHandler child)
         {
             children.Add(child);

@@ -1130,8 +1130,8 @@ namespace ObreLor.Forms.Palettes.Jojo {
         }
 
         private void btnAddPalette_Click(object sender, EventArgs e) {
-            // One palette per colour option (A, B, C, S, Start) for the unknown colour offset.
-            NewPaletteSelector frmNew = new NewPaletteSelector(spec, GetExistingPalettes(), activeRefGroup, 5);
+            // One palette per colour option of the unit for the unknown colour offset.
+            NewPaletteSelector frmNew = new NewPaletteSelector(spec, GetExistingPalettes(), activeRefGroup, spec.UnitSpec.UnitPaletteNumGroups);
 
             if (frmNew.ShowDialog() == DialogResult.OK) {
                 Type t = frmNew.SelectedForm.GetType();
