@@ -83,6 +83,7 @@ namespace ObreLor {
             if ( spec == null ) {
                 throw new InvalidOperationException( "Game is not loaded" );
             }
+            FormCore.CloseGameForms( type, projectType );
             spec.Close();
             Globals.ClearGameSpec( type, projectType );
 

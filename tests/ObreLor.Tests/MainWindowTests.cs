@@ -339,11 +339,16 @@ namespace ObreLor.Tests
                 opened.Add(form);
             }
 
-            // A closed form is forgotten, and the next open builds a new one.
+            // A closed form is forgotten, and the next open builds a new one, with a new docked viewer.
             opened.ForEach(x => x.Close());
-            Form again = FormDriver.Open(GameType.GameJJBA, GameFormType.GameModification);
-            Assert.NotSame(opened.Last(), again);
-            again.Close();
+            Form again = FormDriver.Open(GameType.GameJJBA, GameFormType.ModifyAction);
+            Assert.NotSame(opened[0], again);
+            Assert.False(FormDriver.Get<ViewerAssist>(again, "viewerAssist").Viewer.IsDisposed);
+
+            // Closing the game closes its forms: the game opened again gets new ones.
+            Core.CloseGame(GameType.GameJJBA, ProjectType.Game);
+            MainWindow.Open(new JojoRom().Rom.WriteCombined(), RomType.COMBINED);
+            Assert.NotSame(again, FormDriver.Open(GameType.GameJJBA, GameFormType.ModifyAction));
         }
     }
 }

@@ -180,7 +180,9 @@ namespace ObreLor.Forms
                 gameForms[gameType].Add(projectType, new Dictionary<GameFormType, Form>());
             }
 
-            if(!gameForms[gameType][projectType].ContainsKey(gameFormType)) {
+            // A form disposed without being closed (the viewer docked in a closed workshop) is
+            // built anew too.
+            if(!gameForms[gameType][projectType].ContainsKey(gameFormType) || gameForms[gameType][projectType][gameFormType].IsDisposed) {
                 gameForms[gameType][projectType][gameFormType] = GetNewForm(Globals.GetGameSpec(gameType, projectType), projectType, gameFormType);
             }
 
@@ -244,6 +246,19 @@ namespace ObreLor.Forms
             activeForm = new Tuple<GameType, ProjectType, GameFormType>(gameType, projectType, gameFormType);
 
             return SGForm;
+        }
+
+        /// <summary>
+        /// Closes every form held for the game and project type, so the next load builds new ones.
+        /// </summary>
+        public static void CloseGameForms(GameType gameType, ProjectType projectType) {
+            if(!gameForms.ContainsKey(gameType) || !gameForms[gameType].ContainsKey(projectType)) {
+                return;
+            }
+
+            foreach(Form form in new List<Form>(gameForms[gameType][projectType].Values)) {
+                form.Close();
+            }
         }
 
         public static bool ToolbarOptionExists(GameType gameType, QuickToolbarOption option) {
