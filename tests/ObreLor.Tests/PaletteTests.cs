@@ -223,6 +223,30 @@ namespace ObreLor.Tests
         }
 
         [Fact]
+        public void AJojoSpriteAddedAfterOneWasPickedJoinsThePalettesSprites()
+        {
+            GameJJBA spec = new JojoRom().Load();
+            var shop = OpenJojoWorkshop(spec);
+            try
+            {
+                AddBySpecificOffset(shop, JojoRom.PaletteAddress, x => FormDriver.Click(FormDriver.Get<Button>(x, "btnOK")));
+                var sprites = FormDriver.Get<ListBox>(shop, "lbSprites");
+                for (int i = 0; i < 3; i++)
+                {
+                    // Sprites › Add (the first group's sprite i % 2), then the first sprite picked in the list.
+                    FormDriver.When<FormSelectSprite>(x => FormDriver.Raise(FormDriver.Get<SpriteSelector>(x, "spriteSelector"), "OnDoubleClickTile", i % 2, ""));
+                    FormDriver.Click(FormDriver.Get<Button>(shop, "btnAddSprite"));
+                    sprites.SelectedIndex = 0;
+                }
+                Assert.Equal(3, sprites.Items.Count);
+            }
+            finally
+            {
+                CloseConfirming(shop);
+            }
+        }
+
+        [Fact]
         public void AJojoPaletteOffsetOutsideTheUserDataIsRefused()
         {
             GameJJBA spec = new JojoRom().Load();

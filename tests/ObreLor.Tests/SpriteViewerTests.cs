@@ -57,6 +57,8 @@ namespace ObreLor.Tests
             // Unit 0's main palettes, two per colour, so the editor has colour codes 00 and 01.
             rom.Rom.Set32(JojoRom.PaletteTable, 0x00220000 + 0x400000);
             rom.Rom.Set32(JojoRom.PaletteTable + 4, 10 * 0x80);
+            // An even stored CRAM size, which the 2n-1 setter could not write back.
+            rom.Rom.Set16(JojoRom.Sprite0Address + 6, 2);
             GameJJBA spec = rom.Load();
             var viewer = (FormSpriteViewer)FormDriver.Open(GameType.GameJJBA, GameFormType.ViewSprites);
             try
@@ -90,6 +92,7 @@ namespace ObreLor.Tests
             NormalSpriteDef def = reloaded.SpriteGroups[0].GetSprite(0);
             Assert.Equal(1, def.Groups[0].FlipHorizontal);
             Assert.Equal(0, def.Groups[0].FlipVertical);
+            Assert.Equal(2, def.SpriteHeader.CRamSize);
             Assert.Equal(0, reloaded.SpriteGroups[0].GetSprite(1).Groups[0].FlipHorizontal);
         }
     }

@@ -41,7 +41,7 @@ namespace ObreLor.GameData {
             UnitPalettePointers = new uint[] { 0x608BF40 };
             EnemyCtrlPointerOffset = 0x601E944;
 
-            CharColorPaletteIndexCount = 14;
+            CharColorPaletteIndexCount = 12;
             AllCollisionNodeCount = 4;
 
             properClsnType[PropertyType.AllCollision] = NodeType.AllCollision3S;

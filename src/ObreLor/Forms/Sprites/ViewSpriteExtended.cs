@@ -129,7 +129,6 @@ namespace ObreLor.Forms.Sprites
             int oldSize = target.SizeInBytes;
 
             target.SpriteHeader.CRamSize = spriteDef.SpriteHeader.CRamSize;
-            target.SpriteHeader.RealCRamSize = spriteDef.SpriteHeader.RealCRamSize;
 
             // The new entries take hold of their blocks before the old ones let go, so a block
             // they share is not freed.
