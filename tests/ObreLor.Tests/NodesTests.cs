@@ -5,6 +5,7 @@ using ObreLor.GameData;
 using ObreLor.GameRom;
 using ObreLor.GameUnit;
 using ObreLor.Project;
+using ObreLor.Records;
 using ObreLor.UnitData;
 using Xunit;
 
@@ -145,6 +146,13 @@ namespace ObreLor.Tests
             Assert.Equal(new[] { RawNodeType.FunctionCall, RawNodeType.Motion },
                 Array.ConvertAll(reloaded.GetMtnFunctionNodes(), x => x.Item1));
             Assert.Equal(0x0123, ((MotionSF)reloaded.GetNode(1)).SpriteIndex);
+
+            // Grown past its own bytes it moves into free space; with none, nothing is written.
+            Assert.Throws<NotEnoughFreeSpaceException>(() => unitAction.InsertNodes(0, new[] { motion.GetCopy(true) }));
+            Assert.Equal(0u, spec.Data.Get32(action + 32));
+            spec.RecordMaster.ProgramSpace.CreateSpace(0x06600000, 0x06600100, false);
+            unitAction.InsertNodes(0, new[] { motion.GetCopy(true) });
+            Assert.Equal(0x06600000u, unitAction.Address);
         }
 
         [Fact]

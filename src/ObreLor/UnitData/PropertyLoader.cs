@@ -24,6 +24,16 @@ namespace ObreLor.UnitData
         protected List<Tuple<PropertyType, NodeType>> propertyTypes = new List<Tuple<PropertyType, NodeType>>();
         protected Dictionary<PropertyType, int> maxValues = new Dictionary<PropertyType, int>();
 
+        // The field of an all-collision entry that names a box of each collision group.
+        private static readonly Dictionary<PropertyType, string> boxFields = new Dictionary<PropertyType, string>() {
+            { PropertyType.HittableCollision, "hittable" },
+            { PropertyType.ExtendedCollision, "extended" },
+            { PropertyType.ThrowCollision, "throw" },
+            { PropertyType.ThrowableCollision, "throwable" },
+            { PropertyType.AttackCollision, "attack" },
+            { PropertyType.BaseCollision, "base" }
+        };
+
 
         public PropertyLoader(GameSpec spec, UnitSF unit)
         {
@@ -111,12 +121,21 @@ namespace ObreLor.UnitData
         }
 
         /// <summary>
-        /// Only all collision and attack details are indexed from the action nodes; any other type
+        /// Only all collision and attack details are indexed from the action nodes, and the
+        /// collision boxes from the all-collision entries (loaded before them); any other type
         /// gives 0.
         /// </summary>
         protected virtual int GetCountFromData(PropertyType type)
         {
             int count = 0;
+
+            if (boxFields.ContainsKey(type) && unit.GroupExists(PropertyType.AllCollision))
+            {
+                foreach (DataNode node in unit.GetPropertyGroup(PropertyType.AllCollision).DataNodes)
+                {
+                    count = Math.Max(count, (int)node.GetValue(boxFields[type]) + 1);
+                }
+            }
 
             if (type != PropertyType.AllCollision && type != PropertyType.AttackDetails)
             {

@@ -284,6 +284,9 @@ namespace ObreLor.UnitData
                 updateMap.Complete();
             }
 
+            // An action without a record keeps the bytes it holds now as its own.
+            InitializeRecord();
+
             Dictionary<DataNode, uint> original = GetNodeAddresses();
 
             for (int i = 0; i < sorted.Length; i++)
@@ -313,10 +316,10 @@ namespace ObreLor.UnitData
         {
             int index = position < mtnFuncIndexes.Count ? mtnFuncIndexes[position] : dataNodes.Count;
 
-            if (record != null)
-            {
-                Resize(SizeInBytes + nodes.Sum(x => x.SizeInBytes));
-            }
+            // An action without a record (no base records) takes one for the bytes it holds now,
+            // so it grows, or moves into free space, as any recorded action does.
+            InitializeRecord();
+            Resize(SizeInBytes + nodes.Sum(x => x.SizeInBytes));
 
             Dictionary<DataNode, uint> original = GetNodeAddresses();
 
