@@ -149,5 +149,33 @@ namespace ObreLor.Tests
                 Close(spec, workshop);
             }
         }
+
+        [Fact]
+        public void MovingAJojoNodeWithTheToolsetLeavesTheMovedNodeFoundByItsReference()
+        {
+            var nested = new Dictionary<int, List<uint>>();
+            for (int u = 0; u < 26; u++)
+                nested[u] = new List<uint>();
+            nested[0].Add(UnitsTests.J(0));
+            nested[1].Add(UnitsTests.J(1));
+            GameJJBA spec = units.LoadJojo(UnitsTests.BuildJojo(), nested);
+            Globals.SetGameSpec(spec);
+
+            var workshop = Open<ActionWorkshopJJ>(GameType.GameJJBA);
+            try
+            {
+                // A1's first node, the Motion12, goes below its jump as a new node.
+                UnitAction action = spec.UnitSet[0].ActionGroups[(ActionType)0].GetAction(0);
+                FormDriver.Click(FormDriver.Get<ToolStripButton>(FormDriver.Get<ActionDataToolset>(workshop, "actionDataToolset"), "btnMoveDown"));
+
+                var moved = action.GetNode(1);
+                Assert.IsType<MotionJJ12>(moved);
+                Assert.Same(moved, spec.GetNode(spec.ActionNodeMap.Map[moved.Address][0]));
+            }
+            finally
+            {
+                Close(spec, workshop);
+            }
+        }
     }
 }

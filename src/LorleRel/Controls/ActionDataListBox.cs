@@ -225,6 +225,7 @@ namespace LorleRel.Controls
                     case RawNodeType.x0F:
                     case RawNodeType.x10:
                     case RawNodeType.x12:
+                    case RawNodeType.None:
                         Items.Insert ( position, new ListViewItem ( new String[] {
 						"Undefined", "Code: " + data[i].Item1.ToString () }, 0 ) );
                         Items[position].ImageIndex = 0;

@@ -152,7 +152,7 @@ namespace ObreLor.Data
             }
 
             // Each created address must already be in that action's node list. Map.Add throws if
-            // the address is already a key, and each entry gets its own copy of the reference.
+            // the address is already a key, and each entry refers to its own node in that action.
             for (int i = 0; i < createdList.Count; i++)
             {
                 if (((GameJJBA)spec).GetAction(reference).GetNodeIndex(createdList[i]) == -1)
@@ -160,7 +160,7 @@ namespace ObreLor.Data
                     throw new Exception("New node address not found in action");
                 }
 
-                ((GameJJBA)spec).ActionNodeMap.Map.Add(createdList[i], new List<ActionReference>() { new ActionReference(reference.UnitNum, reference.GroupNum, reference.ActionNum, reference.DataNum) });
+                ((GameJJBA)spec).ActionNodeMap.Map.Add(createdList[i], new List<ActionReference>() { new ActionReference(reference.UnitNum, reference.GroupNum, reference.ActionNum, ((GameJJBA)spec).GetAction(reference).GetNodeIndex(createdList[i])) });
 
                 DataNode node = spec.GetNode(((GameJJBA)spec).ActionNodeMap.Map[createdList[i]][0]);
                 if (node is MotionJJ)

@@ -140,6 +140,9 @@ namespace ObreLor.Forms
 
         private void OnMotionIndexChanged(DataControlEventParams p)
         {
+            // The row shows the motion's new frame.
+            lbData.RefreshListText(lbData.GetSelectedIndexes());
+
             // The type check is exact, so subclasses of MotionSF get no preview. This also guards
             // against a null Data because the handler can fire with no selection.
             if (viewerAssist.ViewerSet && viewerAssist.ViewerVisible && data.Data != null && data.Data.GetType() == typeof(MotionSF))
@@ -202,6 +205,7 @@ namespace ObreLor.Forms
                         {
                             EnableControls(tabAttack, false);
                             EnableControls(tabCollision, false);
+                            this.pCollision.ClearNode();
                         }
                         ShowNormalSprite();
                         break;

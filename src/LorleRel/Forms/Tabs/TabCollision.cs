@@ -112,6 +112,15 @@ namespace LorleRel.Forms
         }
 
         /// <summary>
+        /// Drops the loaded node and its boxes, for a motion that names no collision.
+        /// </summary>
+        public void ClearNode()
+        {
+            allCollisionNode = null;
+            UpdateCollisionView();
+        }
+
+        /// <summary>
         /// Writes the field rows into the all-collision node and the boxes moved on the viewer into
         /// their nodes.
         /// </summary>

@@ -288,6 +288,9 @@ namespace ObreLor.Forms.Actions
             // depends only on the action.
             UpdateParentChild();
 
+            // OnShown draws this motion's sprite; the viewer is hidden until the form is shown.
+            motion = data.Data as MotionJJ;
+
             if (data.Data == null)
             {
                 return;
@@ -358,6 +361,7 @@ namespace ObreLor.Forms.Actions
                 case RawNodeType.x0F:
                 case RawNodeType.x10:
                 case RawNodeType.x12:
+                case RawNodeType.None:
                     {
                         // An index of -1 clears the sprite selection, because these node types are
                         // shown without a sprite.
