@@ -164,11 +164,14 @@ namespace ObreLor.Tests
             var workshop = Open<ActionWorkshopJJ>(GameType.GameJJBA);
             try
             {
-                // A1's first node, the Motion12, goes below its jump as a new node.
+                // New copies A1's Motion12 below it, which moves A1 into free space; Move Down then
+                // takes the copy below the jump as a new node.
                 UnitAction action = spec.UnitSet[0].ActionGroups[(ActionType)0].GetAction(0);
-                FormDriver.Click(FormDriver.Get<ToolStripButton>(FormDriver.Get<ActionDataToolset>(workshop, "actionDataToolset"), "btnMoveDown"));
+                var toolset = FormDriver.Get<ActionDataToolset>(workshop, "actionDataToolset");
+                FormDriver.Click(FormDriver.Get<ToolStripButton>(toolset, "btnNew"));
+                FormDriver.Click(FormDriver.Get<ToolStripButton>(toolset, "btnMoveDown"));
 
-                var moved = action.GetNode(1);
+                var moved = action.GetNode(2);
                 Assert.IsType<MotionJJ12>(moved);
                 Assert.Same(moved, spec.GetNode(spec.ActionNodeMap.Map[moved.Address][0]));
             }

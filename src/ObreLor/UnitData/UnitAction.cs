@@ -316,12 +316,14 @@ namespace ObreLor.UnitData
         {
             int index = position < mtnFuncIndexes.Count ? mtnFuncIndexes[position] : dataNodes.Count;
 
+            // Taken before the resize, so the nodes of an action moved into free space pass
+            // through the update map from where they were.
+            Dictionary<DataNode, uint> original = GetNodeAddresses();
+
             // An action without a record (no base records) takes one for the bytes it holds now,
             // so it grows, or moves into free space, as any recorded action does.
             InitializeRecord();
             Resize(SizeInBytes + nodes.Sum(x => x.SizeInBytes));
-
-            Dictionary<DataNode, uint> original = GetNodeAddresses();
 
             dataNodes.InsertRange(index, nodes);
             Relayout(original, nodes);
