@@ -1,5 +1,6 @@
 using System;
 using ObreLor.GameRom;
+using ObreLor.GameData;
 using System.Collections.Generic;
 
 namespace ObreLor {
@@ -22,6 +23,10 @@ namespace ObreLor {
             List<DataNode> newItems = new List<DataNode>();
             Array.ForEach( items, delegate( DataNode x ) { newItems.Add( x.GetCopy( true ) ); } );
             return newItems.ToArray();
+        }
+
+        public bool IsFrom( GameSpec spec ) {
+            return Array.Exists( items, x => x.Spec == spec );
         }
 
         /// <summary>

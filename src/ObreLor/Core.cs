@@ -84,6 +84,9 @@ namespace ObreLor {
                 throw new InvalidOperationException( "Game is not loaded" );
             }
             FormCore.CloseGameForms( type, projectType );
+            if ( Clipboard.GetItem() is ClipItemDataNode clip && clip.IsFrom( spec ) ) {
+                Clipboard.SetItem( null );
+            }
             spec.Close();
             Globals.ClearGameSpec( type, projectType );
 

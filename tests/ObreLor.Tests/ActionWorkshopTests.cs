@@ -150,8 +150,7 @@ namespace ObreLor.Tests
             }
         }
 
-        [Fact]
-        public void MovingAJojoNodeWithTheToolsetLeavesTheMovedNodeFoundByItsReference()
+        private GameJJBA LoadJojo()
         {
             var nested = new Dictionary<int, List<uint>>();
             for (int u = 0; u < 26; u++)
@@ -160,7 +159,13 @@ namespace ObreLor.Tests
             nested[1].Add(UnitsTests.J(1));
             GameJJBA spec = units.LoadJojo(UnitsTests.BuildJojo(), nested);
             Globals.SetGameSpec(spec);
+            return spec;
+        }
 
+        [Fact]
+        public void MovingAJojoNodeWithTheToolsetLeavesTheMovedNodeFoundByItsReference()
+        {
+            GameJJBA spec = LoadJojo();
             var workshop = Open<ActionWorkshopJJ>(GameType.GameJJBA);
             try
             {
@@ -174,6 +179,29 @@ namespace ObreLor.Tests
                 var moved = action.GetNode(2);
                 Assert.IsType<MotionJJ12>(moved);
                 Assert.Same(moved, spec.GetNode(spec.ActionNodeMap.Map[moved.Address][0]));
+            }
+            finally
+            {
+                Close(spec, workshop);
+            }
+        }
+
+        [Fact]
+        public void NodesCopiedFromAClosedGameAreNotPastedIntoTheGameOpenedAgain()
+        {
+            LoadJojo();
+            var toolset = FormDriver.Get<ActionDataToolset>(Open<ActionWorkshopJJ>(GameType.GameJJBA), "actionDataToolset");
+            FormDriver.Click(FormDriver.Get<ToolStripButton>(toolset, "btnCopy"));
+            Core.CloseGame(GameType.GameJJBA, ProjectType.Game);
+
+            // New copies the selected node, A1's Motion12, as it does with nothing copied.
+            GameJJBA spec = LoadJojo();
+            var workshop = Open<ActionWorkshopJJ>(GameType.GameJJBA);
+            try
+            {
+                toolset = FormDriver.Get<ActionDataToolset>(workshop, "actionDataToolset");
+                FormDriver.Click(FormDriver.Get<ToolStripButton>(toolset, "btnNew"));
+                Assert.IsType<MotionJJ12>(spec.UnitSet[0].ActionGroups[(ActionType)0].GetAction(0).GetNode(1));
             }
             finally
             {

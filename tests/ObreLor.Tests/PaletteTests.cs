@@ -223,7 +223,7 @@ namespace ObreLor.Tests
         }
 
         [Fact]
-        public void AJojoSpriteAddedAfterOneWasPickedJoinsThePalettesSprites()
+        public void AJojoSpriteAddedAfterOneWasPickedJoinsThePalettesSpritesAndRemoveSpriteTakesTheSelectedOneOff()
         {
             GameJJBA spec = new JojoRom().Load();
             var shop = OpenJojoWorkshop(spec);
@@ -239,6 +239,17 @@ namespace ObreLor.Tests
                     sprites.SelectedIndex = 0;
                 }
                 Assert.Equal(3, sprites.Items.Count);
+
+                // Sprites › Remove takes the selected sprite off the list and the viewer, and selects
+                // the one before it; the last one goes as well.
+                var ref0 = spec.UnitSpec.PaletteDescriptions.Last().GetGroup(0).GetRef(0);
+                sprites.SelectedIndex = 2;
+                FormDriver.Click(FormDriver.Get<Button>(shop, "btnRemoveSprite"));
+                Assert.Equal(new[] { 2, 1, 2, 2 }, new[] { sprites.Items.Count, sprites.SelectedIndex, ref0.SpriteRefs.Count, FormDriver.Get<SpritePanelState>(shop.Panel, "state").SpriteInfoSet.Count });
+                sprites.SelectedIndex = 0;
+                FormDriver.Click(FormDriver.Get<Button>(shop, "btnRemoveSprite"));
+                FormDriver.Click(FormDriver.Get<Button>(shop, "btnRemoveSprite"));
+                Assert.Empty(sprites.Items);
             }
             finally
             {

@@ -20,6 +20,8 @@ namespace ObreLor.GameRom
 
         public uint Address { get { return address; } }
 
+        public GameSpec Spec { get { return gameSpec; } }
+
         /// <summary>
         /// The byte length comes from the node type's layout, so every node of a type has the same
         /// size.

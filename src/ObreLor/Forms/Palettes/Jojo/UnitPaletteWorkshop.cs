@@ -1104,7 +1104,7 @@ namespace ObreLor.Forms.Palettes.Jojo {
         }
 
         private void lbSprites_SelectedIndexChanged(object sender, EventArgs e) {
-            if (preventUpdates) return;
+            if (preventUpdates || lbSprites.SelectedIndex == -1) return;
             OnSelectSprite();
         }
 
