@@ -14,7 +14,7 @@ namespace LorleRel.Sprites
         public static void UpdateSpriteDefPointer(GameSpec spec, NormalSpriteDef def, uint newAddress)
         {
             
-            if (spec.ParamSprite.PointerIndexes.ContainsKey(newAddress))
+            if (spec.ParamSprite.PointerIndexes.ContainsKey(def.Address))
             {
                 foreach (int index in spec.ParamSprite.PointerIndexes[def.Address])
                 {
