@@ -112,7 +112,7 @@ namespace LorleRel.UnitData
         /// <summary>
         /// Number of properties
         /// </summary>
-        public const int PropertyCount = 13;
+        public const int PropertyCount = 14;
 
         /// <summary>
         /// Number of actions
@@ -140,7 +140,7 @@ namespace LorleRel.UnitData
     {
         /// <summary>
         /// Properties start at 10 so they do not overlap the action values 0 to 9, and match
-        /// GroupType.PropertyStart. TweakMotion through AttackDetails is 13 entries, which matches
+        /// GroupType.PropertyStart. TweakMotion through AttackDetails is 14 entries, which matches
         /// PropertyCount.
         /// </summary>
         TweakMotion = 10,
