@@ -75,7 +75,10 @@ namespace LorleRel.User
         public override void SaveData(BinaryWriter w)
         {
             if (spriteGroupMap == null)
+            {
+                w.Write((uint)0);
                 return;
+            }
             var pointerMap = spriteGroupMap.GetPointerMap();
             if (spriteGroupMap == null || pointerMap == null)
             {
