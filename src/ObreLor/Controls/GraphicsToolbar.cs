@@ -223,17 +223,18 @@ namespace ObreLor.Controls {
 
 		/// <summary>
 		/// CheckedChanged fires both when checked and when unchecked, including when the drop-down
-		/// refresh sets Checked. AxisIndex is only updated if a callback is attached.
+		/// refresh sets Checked. AxisIndex is only updated if a callback is attached and the item is
+		/// checked.
 		/// </summary>
 		private void miAxisStyle1_CheckedChanged(object sender, EventArgs e) {
-			if(AxisStyle1 != null) {
+			if(AxisStyle1 != null && miAxisStyle1.Checked) {
 				this.AxisIndex = 0;
 				AxisStyle1();
 			}
 		}
 
 		private void miAxisStyle2_CheckedChanged(object sender, EventArgs e) {
-			if(AxisStyle2 != null) {
+			if(AxisStyle2 != null && miAxisStyle2.Checked) {
 				this.AxisIndex = 1;
 				AxisStyle2();
 			}
