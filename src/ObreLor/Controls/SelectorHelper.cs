@@ -63,8 +63,9 @@ namespace ObreLor.Controls
             int numTilesPerPage = this.selector.NumTilesPerPage;
             int start = index*numTilesPerPage;
             // Fills any still-empty slots on the shown page synchronously, so a page can show
-            // before the background load reaches it. The palette-description mode relies on
-            // spriteGroup being set.
+            // before the background load reaches it. Only the sprite-group mode is filled here.
+            if (selectorSpriteStyle != SelectorSpriteStyle.SpriteGroup || this.spriteGroup == null)
+                return;
             int end = start + this.selector.PageNumTiles;
             for (int i = start; i < end; i++)
             {
@@ -86,8 +87,8 @@ namespace ObreLor.Controls
 
         public void LoadSpriteGroup(SpriteGroup srcGroup, System.Drawing.Color[] srcPalette, int startSpriteIndex = -1)
         {
-            // A running load must stop before the tiles are cleared. The sprite-group loop never
-            // checks endThread, so Join waits until that loop has finished.
+            // A running load must stop before the tiles are cleared. Both loops check endThread,
+            // so Join returns once the tile being loaded is done.
             if (threadGroupLoad != null && threadGroupLoad.IsAlive)
             {
                 this.endThread = true;
@@ -117,6 +118,8 @@ namespace ObreLor.Controls
 
                 for (int i = 0; i < spriteGroup.Count; i++)
                 {
+                    if (endThread)
+                        break;
                     uint srcSpriteAddress = this.spriteGroup.GetSprite(i).Address;
                     SpriteInfo si = new SpriteInfo((NormalSprite)SpriteHandler.GetSprite(this.spec, srcSpriteAddress), 0,
                         0, null);
