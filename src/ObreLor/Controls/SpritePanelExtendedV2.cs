@@ -100,7 +100,7 @@ namespace ObreLor.Controls
 
         private bool baseSnapToGrid;
         private bool snapToGrid;
-        private int snapNotch;
+        private int snapNotch = 8;
         #endregion Fields
 
         #region Events
