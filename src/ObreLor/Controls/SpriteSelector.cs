@@ -130,7 +130,7 @@ namespace ObreLor.Controls
 
         private void PreviousPage(object sender, EventArgs e)
         {
-            if (currentPage < numPages - 2)
+            if (currentPage < numPages - 1)
             {
                 SelectPage(currentPage + 1);
             }
@@ -727,13 +727,13 @@ namespace ObreLor.Controls
                 return;
             }
 
-            // Holds the vertical padding from before the update, for the layout comparison below.
-            int prevPaddingY = CtrlPaddingY;
+            // Holds the horizontal padding from before the update, for the layout comparison below.
+            int prevPaddingX = CtrlPaddingX;
 
             UpdatePadding();
 
             // if tiles are displayed differently, update parent
-            if (numTilesX != GetNumTilesX() || numTilesX != GetNumTilesY() || prevPaddingY != CtrlPaddingX)
+            if (numTilesX != GetNumTilesX() || numTilesY != GetNumTilesY() || prevPaddingX != CtrlPaddingX)
             {
                 // store curent tile index to recalculate page position
                 int curTileIndex = -1;
@@ -845,6 +845,7 @@ namespace ObreLor.Controls
 
         protected override void Dispose(bool disposing)
         {
+            Application.RemoveMessageFilter(this);
             if (disposing && (components != null))
             {
                 components.Dispose();
