@@ -187,7 +187,7 @@ namespace ObreLor.Controls
                         SpriteInfo
                             si =
                             new SpriteInfo(
-                                (NormalSprite) SpriteHandler.GetSprite(this.spec, spriteAddress),
+                                (NormalSprite) SpriteHandler.GetSprite(this.spec, spriteAddress, 0, sr.FlipX, sr.FlipY),
                                 0,
                                 0, null);
                         currTileInfo[mapPos] = new SpriteTileInfo(si, sr.X, sr.Y, dr.PaletteRef,
@@ -255,7 +255,7 @@ namespace ObreLor.Controls
                 SpriteInfo
                     si =
                     new SpriteInfo(
-                        (NormalSprite) SpriteHandler.GetSprite(this.spec, spriteAddress),
+                        (NormalSprite) SpriteHandler.GetSprite(this.spec, spriteAddress, 0, sr.FlipX, sr.FlipY),
                         0,
                         0, null);
                 currTileInfo[mapPos] = new SpriteTileInfo(si, sr.X, sr.Y, dr.PaletteRef,

@@ -135,6 +135,8 @@ namespace ObreLor.Controls
             // The bitmap covers the union only. Each piece is shifted by -minX and -minY below so
             // the union's top-left lands at the bitmap origin.
             mainRect = new Rectangle(0, 0, (maxX - minX), (maxY - minY));
+            if (b != null)
+                b.Dispose();
             b = new Bitmap(mainRect.Width, mainRect.Height);
             Graphics g = Graphics.FromImage((Image)b);
 
@@ -151,6 +153,8 @@ namespace ObreLor.Controls
                 // over earlier ones, so list order sets the stacking.
                 g.DrawImage(spInfo.Bitmap, drawDestRect, spInfo.Sprite.RealPortion, GraphicsUnit.Pixel);
             }
+
+            g.Dispose();
         }
 
         private void SpriteTile_Click(object sender, EventArgs e)
