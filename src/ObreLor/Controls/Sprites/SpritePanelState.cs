@@ -59,6 +59,11 @@ namespace ObreLor.Controls.Sprites
             // Each call swaps in a new copy and leaves the image passed to the constructor
             // unchanged.
             this.image = bmp;
+            if (this.g != null)
+            {
+                this.g.Dispose();
+            }
+            this.g = Graphics.FromImage(bmp);
         }
     }
 
