@@ -242,9 +242,8 @@ namespace ObreLor.Controls
             {
                 vScrollBar.Enabled = true;
                 vScrollBar.Minimum = 0;
-                // The scroll bar range is in 8-pixel rows, while the value and page size use
-                // blockSize.
-                vScrollBar.Maximum = (graphicHeight - srcRect.Height) / 8;
+                // The scroll bar range, value and page size all count blocks of blockSize pixels.
+                vScrollBar.Maximum = (graphicHeight - srcRect.Height) / blockSize;
                 vScrollBar.Value = ptSrc.Y / blockSize;
                 vScrollBar.SmallChange = 1;
                 vScrollBar.LargeChange = srcRect.Height / blockSize;
@@ -389,7 +388,7 @@ namespace ObreLor.Controls
         private void OnMouseMove(object sender, MouseEventArgs e)
         {
             // highlight  
-            if (controlDown)
+            if (controlDown || !initialized)
                 return;
 
             // The view position is converted to image pixels and then to a block. The highlight is
