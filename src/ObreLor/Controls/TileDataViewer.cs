@@ -263,11 +263,10 @@ namespace ObreLor.Controls
                 return;
             this.numTilesX = newNumTilesX;
 
-            // Throws if bp is empty, for example after SelectDataBlock(-1). The current block is
-            // re-laid out with the new column count.
-            int blockIndex = bp.Get(0).Index;
+            // In DataDef mode, the current block (if any) is re-laid out with the new column count.
             bp.NumTilesX = this.numTilesX;
-            this.DataDefPrepSingle(blockIndex);
+            if (this.drawMode == DrawMode.DataDef && bp.Count > 0)
+                this.DataDefPrepSingle(bp.Get(0).Index);
 
             this.PrepareDataBuffer();
             this.FixControlHeight();
