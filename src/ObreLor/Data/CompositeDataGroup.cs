@@ -87,7 +87,7 @@ namespace ObreLor.Data
         /// </summary>
         public CompositeDataGroup GetCopy(GameSpec targetSpec)
         {
-            var newGroup = new CompositeDataGroup(targetSpec, offsetSize, offsetCount, offsetOffset, false);
+            var newGroup = new CompositeDataGroup(targetSpec, offsetSize, offsetCount, offsetOffset, allowZeroIndex);
 
             for (int i = 0; i < sortedList.Count; i++)
             {
@@ -230,9 +230,9 @@ namespace ObreLor.Data
                     {
                         CompositeData child = createNewChild((uint)(offset + address),  (uint)(offset + address + sortedSize[offset]));
                         dataMap[offset] = child;
+                        size += sortedSize[offset];
                     }
                     dataMap[offset].AddIndex(i);
-                    size += sortedSize[offset];
                 }
             }
 
