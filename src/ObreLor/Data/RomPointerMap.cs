@@ -196,7 +196,7 @@ namespace ObreLor.Data
                         int currIndex = 0;
                         reverseMap[destination].ForEach(x =>
                         {
-                            if (x == oldAddress)
+                            if (x == oldAddress && !(updatedIndexes.ContainsKey(destination) && updatedIndexes[destination].Contains(currIndex)))
                             {
                                 if (foundIndex != -1 && updatedIndexes.ContainsKey(destination))
                                 {
