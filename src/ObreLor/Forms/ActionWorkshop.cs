@@ -139,7 +139,7 @@ namespace ObreLor.Forms
             if (pullStack.Count == 0) { return; }
             ActionReference popHold = pullStack.Pop();
 
-            pushStack.Push(unitSelector.ActiveReference);
+            pushStack.Push(unitSelector.ActiveReference.GetCopy());
             // A null entry still counts as a step: the current reference has already been moved to
             // the other stack, but the selection stays where it is.
             if (popHold == null) { return; }
