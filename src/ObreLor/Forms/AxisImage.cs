@@ -60,5 +60,6 @@ public class AxisImage
 			}
 		}
 		image = bitmap;
+		g = Graphics.FromImage(image);
 	}
 }
