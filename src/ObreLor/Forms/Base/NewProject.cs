@@ -299,13 +299,18 @@ namespace ObreLor.Forms.Base
 
                     if (currentLoaded)
                     {
-                        DialogResult promptResult = MessageBox.Show("The currently selected game is already loaded and will be closed. Save changes?");
+                        DialogResult promptResult = MessageBox.Show("The currently selected game is already loaded and will be closed. Save changes?", "New Project", MessageBoxButtons.YesNoCancel);
 
-                        // The box shows only an OK button, so this branch runs whenever the user
-                        // presses OK; closing the box some other way stops project creation.
-                        if (promptResult == DialogResult.OK)
+                        // Yes saves then closes, No closes without saving; cancelling or closing
+                        // the box some other way stops project creation.
+                        if (promptResult == DialogResult.Yes)
                         {
                             Core.SaveRom(gameType, ProjectType.Project, true);
+                            Core.CloseGame(gameType, ProjectType.Project);
+                            proceed = true;
+                        }
+                        else if (promptResult == DialogResult.No)
+                        {
                             Core.CloseGame(gameType, ProjectType.Project);
                             proceed = true;
                         }
