@@ -53,9 +53,10 @@ namespace ObreLor.Forms.Code
             if (cbModList.Items.Count > 0)
             {
                 // Setting SelectedIndex in code does not raise SelectionChangeCommitted, so
-                // OnModSelect is not run here and the code list stays empty until the user picks a
-                // mod or one is created.
+                // OnModSelect is called by hand below to fill the code list.
                 cbModList.SelectedIndex = 0;
+                modNum = 0;
+                OnModSelect();
 
             }
             else
@@ -98,6 +99,7 @@ namespace ObreLor.Forms.Code
                 objectNames.Clear();
                 lbCodeList.Enabled = false;
                 btnDumpFile.Enabled = false;
+                btnUpdateRef.Enabled = false;
 
                 tbName.Enabled = false;
                 cbVariable.Enabled = false;
@@ -167,6 +169,7 @@ namespace ObreLor.Forms.Code
             lbCodeList.Enabled = false;
             btnAddCode.Enabled = false;
             btnDumpFile.Enabled = false;
+            btnUpdateRef.Enabled = false;
 
             tbName.Enabled = false;
             cbVariable.Enabled = false;
@@ -194,6 +197,8 @@ namespace ObreLor.Forms.Code
         private void OnSelectCodeChange(object sender, System.EventArgs e)
         {
             codeNum = lbCodeList.SelectedIndex;
+            if (codeNum < 0)
+                return;
             OnCodeSelect();
         }
         private void OnSelectVariableChangeCommitted(object sender, System.EventArgs e)
