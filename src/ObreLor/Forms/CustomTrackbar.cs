@@ -35,7 +35,7 @@ namespace ObreLor.Controls
         private int range
         {
             get {
-                return max + Math.Abs(min);
+                return max - min;
             }
         }
 
@@ -131,9 +131,9 @@ namespace ObreLor.Controls
 
         private void UpdateSliderRects()
         {
-            // Left edge of the thumb. It is offset by Math.Abs(min) so that Min maps to x = 0. For
+            // Left edge of the thumb. It is offset by min so that Min maps to x = 0. For
             // example, value 2 at 25 px per step gives x = 50.
-            int thumbX = (int)(mvmtThreshold * (trackValue + Math.Abs(min)));
+            int thumbX = (int)(mvmtThreshold * (trackValue - min));
 
             thumbRect = new Rectangle(thumbX, (h / 2) - (ThumbHeight / 2), ThumbWidth, ThumbHeight);
             // The track runs from the centre of the thumb at Min to its centre at Max, so the
