@@ -101,7 +101,7 @@ namespace ObreLor.Forms
             }
             int width;
             int height;
-            if (!int.TryParse(tbImgWidth.Text, out width) || !int.TryParse(tbImgHeight.Text, out height) || width < 0 || height < 0)
+            if (!int.TryParse(tbImgWidth.Text, out width) || !int.TryParse(tbImgHeight.Text, out height) || width <= 0 || height <= 0)
             {
                 FH.ShowError("Export Sprites", "Cannot parse Width / Height");
                 return;
