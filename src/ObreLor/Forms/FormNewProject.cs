@@ -296,16 +296,16 @@ namespace ObreLor.Forms
             {
                 // Verify that the name is valid
                 VerifyName(tbName.Text);
-                // Verify that the destination file is valid
-                VerifyFile();
                 // Verify the parameters. This will throw an exception if anthing fails
                 VerifyPath();
                 // Get the type of rom we'll use as the project base
                 this.foundRomType = GetRomType(srcDir);
-                // The order matters: the project file is created and the path checked before ROMs
-                // are probed or loaded.
+                // The order matters: the path is checked and ROMs are probed before the project
+                // file is created.
                 if (this.foundRomType != RomType.NONE)
                 {
+                    // Verify that the destination file is valid
+                    VerifyFile();
                     // Create the new Project
                     newProjectSpec = GameSpec.CreateFromType(gameType, ProjectType.Project);
 
@@ -316,9 +316,8 @@ namespace ObreLor.Forms
                     // discards that work without saving anything.
                     if (Core.IsGameLoaded(gameType, ProjectType.None))
                     {
-                        // The one-argument MessageBox.Show shows only an OK button, so this branch
-                        // is normally taken.
-                        if (MessageBox.Show("The currently selected game is already loaded and will be closed. Save changes?") == DialogResult.OK)
+                        // The user may confirm with OK or decline with Cancel.
+                        if (MessageBox.Show("The currently selected game is already loaded and will be closed. Save changes?", "New Project", MessageBoxButtons.OKCancel) == DialogResult.OK)
                         {
                             // Close the old game, given that it was verified earlier
                             Core.SaveRom(gameType, ProjectType.Project, true);
