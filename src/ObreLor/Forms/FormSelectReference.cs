@@ -30,8 +30,7 @@ namespace ObreLor.Forms
 			InitializeComponent();
 			refGroup = (ReferenceGroup)spec.MasterList.GetSupplement( "ReferenceGroup" );
 			parentNames = refGroup.GetParentNames();
-			// With no parents, the dialog result is set to Cancel before it is shown and the
-			// combos stay empty.
+			// With no parents, the combos stay empty and Select closes the dialog with Cancel.
 			if (parentNames.Length == 0)
 			{
 				MessageBox.Show( "No References Available", "Select Reference", MessageBoxButtons.OK, MessageBoxIcon.Warning );
@@ -58,6 +57,11 @@ namespace ObreLor.Forms
 
 		private void btnSelect_Click(object sender, EventArgs e)
 		{
+			if (parentNum < 0)
+			{
+				DialogResult = DialogResult.Cancel;
+				return;
+			}
 			// The reference is formed as "parent.child", e.g. "Ryu" and "Idle" give "Ryu.Idle".
 			finalReferenceName = parentNames[parentNum] + "." + childNames[childNum];
 			DialogResult = DialogResult.OK;
