@@ -65,7 +65,7 @@ namespace ObreLor.Forms
             for (int x = 0; x < colorAmt; x++) {
                 // Runs before the MasterList lookups, so those only see addresses no greater than
                 // the data length.
-                if (tbOffset.Value + (x * tbOffsetMultiplier.Value) > spec.UserData.Length) {
+                if (tbOffset.Value + (x * tbOffsetMultiplier.Value) + 128 > spec.UserData.Length) {
                     ShowError("Offset and Offset Multipler combination falls out of range");
                     return;
                 }

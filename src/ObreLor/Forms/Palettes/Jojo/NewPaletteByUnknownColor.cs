@@ -78,8 +78,8 @@ namespace ObreLor.Forms.Palettes.Jojo
             //If overlaps beyond datafile...
             for (int i = 0; i < colorAmt; i++)
             {
-                // An address equal to UserData.Length still passes this check.
-                if (tbOffset.Value + (uint)(i * tbOffsetMultiplier.Value) > spec.UserData.Length)
+                // Each palette is 128 bytes, so it must end within UserData.
+                if (tbOffset.Value + (uint)(i * tbOffsetMultiplier.Value) + 128 > spec.UserData.Length)
                 {
                     ShowError("Offset and Offset Multipler combination falls out of range");
                     return;
