@@ -41,7 +41,7 @@ namespace ObreLor.Forms
             }
 
             //reject offset + pallet combo that falls out of range
-            if (tbOffset.Value > spec.UserData.Length) {
+            if ((long)tbOffset.Value + 128 > spec.UserData.Length) {
                 ShowError("Offset and Offset Multipler combination falls out of range");
                 return;
             }
