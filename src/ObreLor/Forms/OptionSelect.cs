@@ -266,7 +266,7 @@ namespace ObreLor.Forms
                 ChooseRomType chooser = new ChooseRomType();
                 if (chooser.ShowDialog() == DialogResult.OK)
                 {
-                    Core.LoadRom(spec, chooser.SelectedRomType, Dir);
+                    RomType = chooser.SelectedRomType;
                 }
                 else
                 {
@@ -362,16 +362,17 @@ namespace ObreLor.Forms
         private void OnClickSelectNG(object sender, EventArgs e)
         {
             Globals.SelectedGameType = GameType.GameNG;
+            Globals.SelectedProjectType = ProjectType.Game;
             UpdateSelectedGame();
         }
         private void OnClickSelect2I(object sender, EventArgs e)
         {
             Globals.SelectedGameType = GameType.Game2I;
+            Globals.SelectedProjectType = ProjectType.Game;
             UpdateSelectedGame();
         }
         /// <summary>
-        /// 3rd Strike and JJBA also reset the project type to Game. The NG and 2I buttons keep
-        /// whatever project type was set before.
+        /// 3rd Strike and JJBA also reset the project type to Game, as the NG and 2I buttons do.
         /// </summary>
         private void OnClickSelect3S(object sender, EventArgs e)
         {
