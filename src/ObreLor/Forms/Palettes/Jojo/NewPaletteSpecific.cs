@@ -43,7 +43,7 @@ namespace ObreLor.Forms.Palettes.Jojo
             }
 
             //If overlaps beyond datafile...
-            if (tbOffset.Value > spec.UserData.Length)
+            if ((long)tbOffset.Value + 128 > spec.UserData.Length)
             {
                 ShowError("Offset and Offset Multipler combination falls out of range");
                 return;
