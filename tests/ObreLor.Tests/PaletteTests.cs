@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -250,6 +251,65 @@ namespace ObreLor.Tests
                 FormDriver.Click(FormDriver.Get<Button>(shop, "btnRemoveSprite"));
                 FormDriver.Click(FormDriver.Get<Button>(shop, "btnRemoveSprite"));
                 Assert.Empty(sprites.Items);
+            }
+            finally
+            {
+                CloseConfirming(shop);
+            }
+        }
+
+        [Fact]
+        public void AJojoSpriteDraggedBackOntoTheAxisIsStoredThere()
+        {
+            GameJJBA spec = new JojoRom().Load();
+            var shop = OpenJojoWorkshop(spec);
+            try
+            {
+                AddBySpecificOffset(shop, JojoRom.PaletteAddress, x => FormDriver.Click(FormDriver.Get<Button>(x, "btnOK")));
+                var first = spec.UnitSpec.PaletteDescriptions.Last().GetGroup(0).GetRef(0);
+                foreach (Point to in new[] { Point.Empty, new Point(10, 5), Point.Empty })
+                {
+                    // The first sprite's drag (on its layer in the viewer) ends at 'to'; the next
+                    // Sprites › Add stores it in the ref.
+                    if (first.SpriteRefs.Count > 0)
+                        FormDriver.Raise(shop.Panel, "OnSpriteMoveComplete", FormDriver.Get<Dictionary<int, Dictionary<int, int>>>(shop, "layerMapByRef")[0][0], to.X, to.Y);
+                    FormDriver.When<FormSelectSprite>(x => FormDriver.Raise(FormDriver.Get<SpriteSelector>(x, "spriteSelector"), "OnDoubleClickTile", 0, ""));
+                    FormDriver.Click(FormDriver.Get<Button>(shop, "btnAddSprite"));
+                    Assert.Equal(to, new Point(first.SpriteRefs[0].X, first.SpriteRefs[0].Y));
+                }
+            }
+            finally
+            {
+                CloseConfirming(shop);
+            }
+        }
+
+        [Fact]
+        public void AfterRemovingAJojoPaletteEachRemainingEntryShowsItsOwnPaletteAndTheLastCanGo()
+        {
+            GameJJBA spec = new JojoRom().Load();
+            var shop = OpenJojoWorkshop(spec);
+            try
+            {
+                for (uint p = 0; p < 3; p++)
+                    AddBySpecificOffset(shop, JojoRom.PaletteAddress + p * 0x80, x => FormDriver.Click(FormDriver.Get<Button>(x, "btnOK")));
+                var palettes = FormDriver.Get<ComboBox>(shop, "cbPalettes");
+                Action removeSelected = () =>
+                {
+                    FormDriver.AnswerMessageBox(DialogResult.OK);
+                    FormDriver.Click(FormDriver.Get<Button>(shop, "btnRemovePalette"));
+                };
+
+                // Removing the first palette moves the other two up the list, each with its own palette.
+                palettes.SelectedIndex = 0;
+                removeSelected();
+                palettes.SelectedIndex = 1;
+                Assert.Equal(PaletteService.GetPalette(spec, JojoRom.PaletteAddress + 0x100), FormDriver.Get<PaletteControl>(shop, "paletteControl").Palette);
+
+                removeSelected();
+                palettes.SelectedIndex = 0;
+                removeSelected();
+                Assert.Empty(palettes.Items);
             }
             finally
             {

@@ -412,8 +412,8 @@ namespace ObreLor.Forms.Palettes.Jojo {
                 else {
                     // With a multiplier set, the palette address is offset by colorIndex times the
                     // multiplier. For example, base 0x1000, multiplier 0x20 and colorIndex 2 give
-                    // 0x1040. If colorIndex is -1, the offset runs backwards by one multiplier.
-                    tmpGamePalette = GamePalette.GetRecordable(spec, srcRef.ExternRef + (uint)(colorIndex * srcRef.ExternRefMultiplier), 1, true);
+                    // 0x1040. If colorIndex is -1, no offset is applied.
+                    tmpGamePalette = GamePalette.GetRecordable(spec, srcRef.ExternRef + (uint)(Math.Max(colorIndex, 0) * srcRef.ExternRefMultiplier), 1, true);
                 }
             }
             else if (srcRef.UnitRef != -1 && srcRef.UnitRefIndex != -1) {
@@ -777,19 +777,11 @@ namespace ObreLor.Forms.Palettes.Jojo {
                     Point newPoint = movePositions[layerIndex];
 
                     // A slot still at int.MinValue on both axes was never moved, and its stored
-                    // position and flip flags are left alone. A move that ends exactly at (0,0)
-                    // keeps the old X and Y but still copies the flags.
+                    // position is left alone. A move that ends exactly at (0,0) is stored like any
+                    // other. Flip flags are already held in each sprite ref.
                     if (newPoint.X != int.MinValue || newPoint.Y != int.MinValue) {
-                        if (newPoint.X != 0 || newPoint.Y != 0) {
-                            activeRefGroup.GetRef(i).SpriteRefs[j].X = newPoint.X;
-                            activeRefGroup.GetRef(i).SpriteRefs[j].Y = newPoint.Y;
-                        }
-
-                        // The flip flags are copied from activeRef at the same sprite index j, not
-                        // from the ref being written. This applies to every display ref in the
-                        // group, whichever ref is active.
-                        activeRefGroup.GetRef(i).SpriteRefs[j].FlipX = activeRef.SpriteRefs[j].FlipX;
-                        activeRefGroup.GetRef(i).SpriteRefs[j].FlipY = activeRef.SpriteRefs[j].FlipY;                        
+                        activeRefGroup.GetRef(i).SpriteRefs[j].X = newPoint.X;
+                        activeRefGroup.GetRef(i).SpriteRefs[j].Y = newPoint.Y;
                     }
                 }
             }
@@ -817,6 +809,9 @@ namespace ObreLor.Forms.Palettes.Jojo {
 
             preventUpdates = true;
             FH.RemoveAndFixIndex(ref cbPalettes, ref paletteIndex);
+            PopulatePaletteList();
+            if (cbPalettes.Items.Count > 0)
+                cbPalettes.SelectedIndex = paletteIndex;
             preventUpdates = false;
 
             activeRefGroup.UpdateImageLayerMap();
@@ -887,9 +882,8 @@ namespace ObreLor.Forms.Palettes.Jojo {
             var refsToUpdate = new HashSet<int>();
             activeRefGroup.IterateSpriteDisplayRefs((dr, i) => {
                 refsToUpdate.Add(dr.PaletteRef);
-                // The callback index i is treated as a combo index and mapped to a palette slot,
-                // so this assumes refs and combo entries line up.
-                gamePalettes[activePaletteMap[i]].SetPalette(0, palettes[activePaletteMap[i]]);
+                // Each ref writes back the palette slot it points at.
+                gamePalettes[dr.PaletteRef].SetPalette(0, palettes[dr.PaletteRef]);
             });
 
             // Every group in the description is queued for a tile refresh, because groups can
@@ -1036,14 +1030,15 @@ namespace ObreLor.Forms.Palettes.Jojo {
             }
 
 
-            // This reads the sprite ref even when the list has no selection, so it requires
-            // selectedSpriteIndex to be 0 or more.
-            var dsr = activeRef.SpriteRefs[selectedSpriteIndex];
+            // The sprite ref is read only when the list has a selection.
+            if (selectedSpriteIndex >= 0) {
+                var dsr = activeRef.SpriteRefs[selectedSpriteIndex];
 
-            preventUpdates = true;
-            cbFlipSpriteX.Checked = dsr.FlipX;
-            cbFlipSpriteY.Checked = dsr.FlipY;
-            preventUpdates = false;
+                preventUpdates = true;
+                cbFlipSpriteX.Checked = dsr.FlipX;
+                cbFlipSpriteY.Checked = dsr.FlipY;
+                preventUpdates = false;
+            }
 
             UpdateEnableControls();
         }
