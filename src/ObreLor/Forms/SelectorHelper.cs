@@ -74,7 +74,7 @@ namespace ObreLor.Forms
             for (int i = actIndexStart; i < actIndexEnd; i++)
             {
                 // Tile hasn't been loaded yet so load it
-                if (selector.Tiles[i] == null)
+                if (selector.Tiles[i] == null && selectorSpriteStyle == SelectorSpriteStyle.SpriteGroup)
                 {
                     UInt32 grouplessAddress = spriteGroup.GetSprite(i).Address;
                     SpriteInfo spriteInfo = new SpriteInfo(
@@ -121,6 +121,8 @@ namespace ObreLor.Forms
                 bool loadedFirst = false;
                 for (int i = 0; i < spriteGroup.Count; i++)
                 {
+                    if (endThread)
+                        break;
                     UInt32 grouplessAddress = spriteGroup.GetSprite(i).Address;
                     SpriteInfo spriteInfo = new SpriteInfo(
                         SpriteHandler.GetSprite(spec, grouplessAddress, 0u, false, false) as NormalSprite, 0, 0);
