@@ -43,6 +43,15 @@ namespace ObreLor.Tests
                 FormDriver.Raise(FormDriver.Get<SpriteSelector>(viewer, "spriteSelector"), "OnTileIndexChanged", 1, "");
                 AssertDrawn((Bitmap)preview.Image, JojoRom.Sprite1Pixels, palette);
                 Assert.NotEqual(palette[0].ToArgb(), palette[9].ToArgb());
+
+                // A double-click opens the sprite editor on its first tile group, here with one
+                // palette per colour and so no colour codes.
+                FormDriver.Raise(FormDriver.Get<SpriteSelector>(viewer, "spriteSelector"), "OnDoubleClickTile", 1, "");
+                var editor = viewer.MdiParent.MdiChildren.OfType<ViewSpriteExtended>().Single();
+                IntPtr handle = editor.Handle;
+                Assert.Equal(0, FormDriver.Get<ComboBox>(editor, "cbGroup").SelectedIndex);
+                Assert.Empty(FormDriver.Get<ComboBox>(editor, "cbColorCode").Items);
+                editor.Close();
             }
             finally
             {

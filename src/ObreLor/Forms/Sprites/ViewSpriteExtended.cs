@@ -335,12 +335,17 @@ namespace ObreLor.Forms.Sprites
                 // entry or go past the table.
                 cbWidth.SelectedIndex = groupSizeMap[tileGroup.Width];
                 cbHeight.SelectedIndex = groupSizeMap[tileGroup.Height];
+                groupWidthNum = cbWidth.SelectedIndex;
+                groupHeightNum = cbHeight.SelectedIndex;
 
                 // A negative offset is cast straight to uint here.
                 tbXOffset.Value = (uint)tileGroup.XOffset;
                 tbYOffset.Value = (uint)tileGroup.YOffset;
 
-                cbColorCode.SelectedIndex = tileGroup.Byte3;
+                if (cbColorCode.Items.Count > 0)
+                {
+                    cbColorCode.SelectedIndex = tileGroup.Byte3;
+                }
 
                 int tileStart = tileGroup.SourceTile;
                 // cbTileOffset holds exactly cRamSize entries, so a start tile past the end is
@@ -353,6 +358,7 @@ namespace ObreLor.Forms.Sprites
                 {
                     cbTileOffset.SelectedIndex = tileStart;
                 }
+                tileOffsetNum = cbTileOffset.SelectedIndex;
 
                 // TileStartOffset is stored at twice the tile index. For example, tile 5 is stored
                 // as 10 and read back as 10 / 2 = 5.
@@ -453,7 +459,10 @@ namespace ObreLor.Forms.Sprites
             // Both viewers are reprocessed because moving a data block changes which tiles every
             // group draws.
             panelDataBuffer.ReProcess();
-            panelDataBuffer.UpdateDataBuffer(tileGroup.TileStartOffset / 2, tileGroup.Width * tileGroup.Height);
+            if (tileGroup != null)
+            {
+                panelDataBuffer.UpdateDataBuffer(tileGroup.TileStartOffset / 2, tileGroup.Width * tileGroup.Height);
+            }
             panelDataBuffer.Invalidate();
 
             spritePanelExtended.ReProcess();
@@ -642,6 +651,11 @@ namespace ObreLor.Forms.Sprites
         private void ColorCode_Changed(object sender, EventArgs e)
         {
             if (preventUpdates)
+            {
+                return;
+            }
+
+            if (tileGroup == null)
             {
                 return;
             }
