@@ -92,7 +92,7 @@ namespace ObreLor.Forms
             modifyOptions.Add(new Tuple<Action<int, bool>, TrackBar, Label>(
                 (index, init) =>
                 {
-                    if (dontDoUpdates) return;
+                    if (dontDoUpdates && !init) return;
 
                     this.UpdateValue(index, ref targetSelector.TileBorderWidth, init);
                 },
