@@ -130,7 +130,7 @@ namespace ObreLor.Forms
             // Reclaims the viewer only when another assist owns it, so reactivating the form that
             // already holds the viewer does not store and replace its state again. Ownership is
             // judged by parent form, not by assist instance.
-            if (viewer.Assist.ParentForm != parentForm) // Ensure that the state really belongs to this form (could be reference error)
+            if (viewer != null && viewer.Assist.ParentForm != parentForm) // Ensure that the state really belongs to this form (could be reference error)
             {
                 viewer.StoreStateAndReplaceAssist(this);
             }
