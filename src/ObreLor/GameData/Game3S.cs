@@ -121,15 +121,15 @@ namespace ObreLor.GameData
 
         #region ROM Methods
         public static bool CheckDirectory(string path, RomType type) {
-            // The directory check passes 8 user ROMs, matching RomCountUser, but the name lists
-            // below pass 10.
+            // The directory check passes 8 user ROMs, matching RomCountUser, as do the name lists
+            // below.
             return CheckDirectory(path, type, CoreRomName, 2, 8, -1);
         }
         public static string[] GetRomNamesCombined() {
-            return GetRomNamesCombined(2, 10);
+            return GetRomNamesCombined(2, 8);
         }
         public static string[] GetRomNamesSeparated() {
-            return GetRomNamesSeparated(CoreRomName, 2, 10, -1);
+            return GetRomNamesSeparated(CoreRomName, 2, 8, -1);
         }
         public override string[] GetRomNamesCombinedM() {
             return GetRomNamesCombined();
