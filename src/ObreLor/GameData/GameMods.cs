@@ -131,8 +131,8 @@ namespace ObreLor.GameData
             var sorted = palCounts.ToList().OrderByDescending(x => x.Value).ToList();
             //Top 128 most used palettes are then loaded into the correct format
             byte[] newSinglePal = new byte[0x100];
-            // Assumes at least 128 distinct values were counted; fewer makes sorted[i] throw.
-            for (int i = 0; i < 128; i++)
+            // Fewer than 128 distinct values leave the remaining slots zero.
+            for (int i = 0; i < Math.Min(128, sorted.Count); i++)
             {
                 ushort colorValue = sorted[i].Key;
                 colorValue = RomData.Rotate16(colorValue);

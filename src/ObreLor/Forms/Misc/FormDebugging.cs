@@ -1697,10 +1697,9 @@ namespace ObreLor.Forms.Misc
 			var dtArray = rawDataHash.ToList().OrderByDescending(x => x.Value).ToList();
 			byte[] outHash = new byte[256];
 
-			// This assumes at least 128 distinct 16-bit values across both groups' tiles; with
-			// fewer, dtArray[i] throws. Entry i takes the i-th most frequent value, so the
-			// commonest value gets code 0.
-			for (int i = 0; i < 128; i++)
+			// Fewer than 128 distinct 16-bit values leave the remaining entries zero. Entry i takes
+			// the i-th most frequent value, so the commonest value gets code 0.
+			for (int i = 0; i < Math.Min(128, dtArray.Count); i++)
 			{
 				uint[] work = new uint[1];
 
