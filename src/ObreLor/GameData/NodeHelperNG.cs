@@ -77,14 +77,14 @@ namespace ObreLor.GameData
         public override void SetCancelSpecValue(MotionSF motion, uint value) {
             switch (motion.LengthOfDataInBytes) {
                 case 0x10:
-                    // For 0x10 byte motions the whole field is replaced by the byte, so its upper
-                    // bits are cleared.
-                    motion.SetValue("tweakMotion", (byte)value);
+                    // For 0x10 byte motions only the low byte is replaced, so its upper
+                    // bits are kept.
+                    motion.SetValue("tweakMotion", (motion.GetValue("tweakMotion") & 0xFFFFFF00) | (byte)value);
                     break;
                 case 0x18:
-                    // Bits 8 to 15 of gfx3 are kept and any bits above 16 are dropped, so 0x12345
-                    // with value 0x7F becomes 0x237F.
-                    motion.SetValue("gfx3", (motion.GetValue("gfx3") & 0xFF00) | (byte)value);
+                    // All bits of gfx3 above the low byte are kept, so 0x12345
+                    // with value 0x7F becomes 0x1237F.
+                    motion.SetValue("gfx3", (motion.GetValue("gfx3") & 0xFFFFFF00) | (byte)value);
                     break;
                 default:
                     throw new Exception("LengthOfDataInBytes cannot be 8");
