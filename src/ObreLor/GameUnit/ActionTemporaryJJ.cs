@@ -91,7 +91,7 @@ namespace ObreLor.GameUnit
                     if (!srcBlindLoad)
                     {
                         this.dataNodes.Add(allNodes[nextAddress]);
-                        if (endNode[nextAddress] || counter - 1 == count)
+                        if (endNode[nextAddress] || counter + 1 == count)
                             endNodeFound = true;
 
                         nextAddress += (uint)allNodes[nextAddress].SizeInBytes;
