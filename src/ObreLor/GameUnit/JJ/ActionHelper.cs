@@ -379,6 +379,8 @@ namespace ObreLor.GameUnit.JJ
                             }
                         }
                     }
+
+                    orderedActions = tempDict.Values.ToList<ActionTemporaryJJ>().OrderBy<ActionTemporaryJJ, uint>((x) => { return x.Address; }).ToList<ActionTemporaryJJ>();
                 }
                 else
                 {
