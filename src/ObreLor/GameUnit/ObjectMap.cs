@@ -107,7 +107,14 @@ namespace ObreLor.GameUnit
             // Two passes: every old key is removed before any new key is written. This makes swaps
             // and chains work. Old {A,B} with new {B,A} swaps the two values, and a move A->B is
             // not overwritten by B->C. With duplicate new addresses, the last one wins. A
-            // duplicate old address throws, because the first pass already removed it.
+            // missing or duplicate old address throws before any entry is removed.
+            HashSet<uint> seenOld = new HashSet<uint>();
+            for (int i = 0; i < oldAddresses.Length; i++)
+            {
+                if (!this.map.ContainsKey(oldAddresses[i]) || !seenOld.Add(oldAddresses[i]))
+                    throw new InvalidOperationException("Address does not exist");
+            }
+
             Dictionary<uint, T> valueBase = new Dictionary<uint,T>();
 
             for (int i = 0; i < oldAddresses.Length; i++)
