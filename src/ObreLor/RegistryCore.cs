@@ -10,14 +10,14 @@ namespace ObreLor {
         public static string RegKey = @"HKEY_CURRENT_USER\ObreLor\";
 
         public static string GetStringValue(RegSubKey subKey, string defaultValue) {
-            return (string)Registry.GetValue( RegKey, subKey.ToString(), defaultValue );
+            return (string)Registry.GetValue( RegKey, subKey.ToString(), defaultValue ) ?? defaultValue;
         }
 
         /// <summary>
         /// The cast throws InvalidCastException if the stored value is not a DWORD.
         /// </summary>
         public static int GetIntValue( RegSubKey subKey, int defaultValue ) {
-            return (int)Registry.GetValue( RegKey, subKey.ToString(), defaultValue );
+            return (int)(Registry.GetValue( RegKey, subKey.ToString(), defaultValue ) ?? defaultValue);
         }
 
         public static void SetValue( RegSubKey subKey, int value ) {
