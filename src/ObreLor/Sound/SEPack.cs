@@ -218,13 +218,14 @@ namespace ObreLor.Sound
             targetGroupSet.ModifyDataComplete();
             targetGroupSet.WriteData();
 
+            int oldEffectSize = target.Sound.EffectMaster.EffectGroup.GetEffectByIndex(targetIndex).Size;
             target.Sound.EffectMaster.EffectGroup.BeginModifyData();
             // Replaces whatever effect was already at targetIndex.
             target.Sound.EffectMaster.EffectGroup.SetSoundEffect(targetIndex, copyEffect);
             target.Sound.EffectMaster.EffectGroup.ModifyDataComplete();
 
-            int ssepSizeChange = 0;
-            if(target.Sound.EffectMaster.EffectGroup.GetEffectByIndex(targetIndex).Size != copyEffect.Size)
+            int ssepSizeChange = copyEffect.Size - oldEffectSize;
+            if(ssepSizeChange != 0)
             {
                 target.Sound.EffectMaster.Resize(target.Sound.EffectMaster.SizeInBytes + ssepSizeChange);
             }
@@ -353,7 +354,16 @@ namespace ObreLor.Sound
                 }
                 else if (aref == 0xC4)
                 {
-                    aidGroup = byteGroups[x][1];
+                    try
+                    {
+                        aidGroup = byteGroups[x][1];
+                    }
+                    catch
+                    {
+                        // Data was shortened and really does not have the byte
+                        // we are looking for
+                        aidGroup = 0;
+                    }
                     dataReady = true;
                 }
 
