@@ -117,7 +117,7 @@ namespace ObreLor.Sound
         {
             // The copy starts in create mode and takes a copy of the group data for the new game.
             // It gets an address only when it is placed.
-            SampleAidGroupSet newSampleAidGroupSet = new SampleAidGroupSet(newGame);
+            SampleAidGroupSet newSampleAidGroupSet = new SampleAidGroupSet(newGame, true);
             newSampleAidGroupSet.dataGroup = dataGroup.GetCopy(newGame);
             return newSampleAidGroupSet;
         }
@@ -188,7 +188,7 @@ namespace ObreLor.Sound
             // and sizes, or -1 when none can.
             for (int i = 0; i < 16; i++)
             {
-                if (GetSampleAidMaster(i).GroupSet.SlotsSizeAvailable(neededSlots, neededSizes))
+                if (GetSampleAidMaster(i) != null && GetSampleAidMaster(i).GroupSet.SlotsSizeAvailable(neededSlots, neededSizes))
                 {
                     return i;
                 }
@@ -566,7 +566,7 @@ namespace ObreLor.Sound
 
             for (int i = 0; i < aidList.Count; i++)
             {
-                newAidGroup.aidList.Add(new SampleAid(newGame, aidList[i].Data));
+                newAidGroup.aidList.Add(new SampleAid(newGame, (Byte[])aidList[i].Data.Clone()));
             }
             newAidGroup.hasEndFlag = hasEndFlag;
             
