@@ -20,7 +20,7 @@ namespace LorleRel.Sound
 
         protected override Type childType
         {
-            get { return typeof(SoundEffect); }
+            get { return typeof(EffectNode); }
         }
 
         public byte InitialData

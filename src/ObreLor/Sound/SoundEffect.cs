@@ -13,7 +13,7 @@ namespace ObreLor.Sound
         private byte initialData;
 
         public override int Size { get { return dataGroup.Size + 1; } }
-        protected override Type childType { get { return typeof(SoundEffect); } }
+        protected override Type childType { get { return typeof(EffectNode); } }
 
         public byte InitialData { get { return initialData; } set { initialData = value; } }
         public SoundEffect(GameSpec spec, uint address, uint end, CompositeData parent) :
