@@ -22,6 +22,7 @@ namespace ObreLor.Sound
         {
             this.spec = spec;
             this.target = target;
+            this.spaceGroup = spec.RecordMaster.UserSpace;
         }
 
         /// <summary>
