@@ -46,7 +46,7 @@ namespace ObreLor.Sound
         {
             BinaryWriter writer = new BinaryWriter(File.Open(target, FileMode.Create));
             header.WriteHeader(writer);
-            writer.Write(data);
+            writer.Write(data, 44, data.Length - 44);
             writer.Close();
         }
     }
