@@ -123,18 +123,20 @@ namespace ObreLor.Sprites
             GamePalette map = ((GamePalette)recordableList.GetMap(paletteIndex));
             uint offset = offsets[paletteIndex];
           
-            // A null palette zeroes all three fields of the entry.
+            // A null palette zeroes every field of the entry.
             if (map != null)
             {
                 gameSpec.Data.Set32(offset, map.GamePaletteOffset);
-                gameSpec.Data.Set32(offset + 4, destinationList[paletteIndex]);
-                gameSpec.Data.Set32(offset + 8, map.Length);
+                if (localIndexSize != 8)
+                    gameSpec.Data.Set32(offset + 4, destinationList[paletteIndex]);
+                gameSpec.Data.Set32(offset + (uint)(localIndexSize - 4), map.Length);
             }
             else
             {
                 gameSpec.Data.Set32(offset, 0);
                 gameSpec.Data.Set32(offset + 4, 0);
-                gameSpec.Data.Set32(offset + 8, 0);
+                if (localIndexSize != 8)
+                    gameSpec.Data.Set32(offset + 8, 0);
             }
         }
 
