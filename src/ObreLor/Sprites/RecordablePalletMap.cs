@@ -58,8 +58,8 @@ namespace ObreLor.Sprites
             mapType = newMapType;
 
             SetProperIndexSize();
-            // The stride always uses the SF entry size of 12, whatever mapType was given.
-            mapSize = palletsPerMap * PalletMapSF.IndexSize;
+            // The stride is the entry size of mapType per pallet.
+            mapSize = palletsPerMap * properIndexSize;
 
             for (int i = 0; i < mapCount; i++)
             {
@@ -87,7 +87,7 @@ namespace ObreLor.Sprites
             // every map.
             int palletCount = srcPalletMaps[0].GetMapCount();
 
-            mapSize = PalletMapSF.IndexSize * palletCount;
+            mapSize = properIndexSize * palletCount;
 
             palletMaps = new List<PalletMap>();
             palletMaps.AddRange(srcPalletMaps);
@@ -149,6 +149,8 @@ namespace ObreLor.Sprites
                     x.RefreshOffsets();
                     x.UpdatePalletInfoAll();
                 });
+
+            UpdatePointers();
         }
 
         public uint GetMapOffset(int index)
