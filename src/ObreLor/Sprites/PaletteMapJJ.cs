@@ -21,6 +21,12 @@ namespace ObreLor.Sprites
             return;
         }
 
+        public PaletteMapJJ(GameSpec spec, RecordablePaletteMap parent, int index, int count)
+            : base(spec, parent, index, count)
+        {
+            return;
+        }
+
 
         protected override void LoadPalettes()
         {

@@ -437,10 +437,10 @@ namespace ObreLor.Sprites
             paletteMaps = new List<PaletteMap>();
             mapType = newMapType;
             SetProperIndexSize();
-            // Map stride is 12 bytes per palette. GetMapOffset depends on it.
-            mapSize = palettesPerMap * 12;
+            // Map stride is the entry size per palette. GetMapOffset depends on it.
+            mapSize = palettesPerMap * properIndexSize;
             for (int i = 0; i < mapCount; ++i)
-                paletteMaps.Add( new PaletteMapSF(spec, this, i, palettesPerMap));
+                paletteMaps.Add((PaletteMap)Activator.CreateInstance(mapType, spec, this, i, palettesPerMap));
         }
         public RecordablePaletteMap(GameSpec spec, uint address, PaletteMap[] srcPaletteMaps, uint[] pointers, Type newMapType, bool finalize = true)
             : base(spec, address, finalize)
@@ -461,7 +461,7 @@ namespace ObreLor.Sprites
 
             // The first map sets the palette count, and every other map must match it.
             int paletteCount = srcPaletteMaps[0].GetMapCount();
-            mapSize = 12 * paletteCount;
+            mapSize = properIndexSize * paletteCount;
 
             paletteMaps = new List<PaletteMap>();
             paletteMaps.AddRange(srcPaletteMaps);
@@ -510,6 +510,7 @@ namespace ObreLor.Sprites
             base.AfterSetAddress();
             // Offsets are refreshed before each map writes its palette info.
             paletteMaps.ForEach(x => { x.RefreshOffsets(); x.UpdatePaletteInfoAll(); });
+            UpdatePointers();
         }
         public uint GetMapOffset(int index)
         {
