@@ -76,7 +76,7 @@ namespace ObreLor.Testing
             {
                 for (int j = 0; j < gameSpec.SpriteGroups[i].Count; j++)
                 {
-                    if (gameSpec.SpriteGroups[i].GetSprite(j).Address == spriteNode.SpriteAddress)
+                    if (gameSpec.SpriteGroups[i].GetSprite(j) != null && gameSpec.SpriteGroups[i].GetSprite(j).Address == spriteNode.SpriteAddress)
                     {
                         foundBeforeRemoved = true;
                         break;
@@ -155,7 +155,7 @@ namespace ObreLor.Testing
             {
                 UnitActionJJ nestedAction = (UnitActionJJ)nested.GetMap(i);
                 // Nested actions already collected as base actions are skipped.
-                if (!processedActions.Contains(nestedAction))
+                if (nestedAction != null && !processedActions.Contains(nestedAction))
                 {
                     foreach (DataNode node in nestedAction.DataNodes)
                     {
