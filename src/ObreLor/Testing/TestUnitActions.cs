@@ -28,7 +28,7 @@ namespace ObreLor.Testing
                     if (oldUnitNum != unitNum)
                     {
                         oldUnitNum = unitNum;
-                        oldGroupNum = groupNum;
+                        oldGroupNum = -1;
                     }
 
                     if (oldGroupNum != groupNum)
