@@ -81,10 +81,10 @@ namespace ObreLor.UnitData
             // max16 is program chosen, as long as it's large enough to contain the set of indexes
             UnitSpecSF unitSpecSF = spec.UnitSpecSF;
 
-            // Example: 8 groups, 4 indexes, unit 2, colour 3, defIndex 1 gives 8*8*2 + 3*4*1 =
-            // 140. A defIndex of 0 drops the colour term.
+            // Example: 8 groups, 4 indexes, unit 2, colour 3, defIndex 1 gives 8*8*2 + 3*8 + 1 =
+            // 153. Each colour owns a block of 2 * index count entries.
             return ((unitSpecSF.UnitPaletteNumGroups) * ((unitSpecSF.CharColorPaletteIndexCount) * 2) * unit.Index) +
-                   ((colorIndex) * (unitSpecSF.CharColorPaletteIndexCount) * (defIndex));
+                   ((colorIndex) * ((unitSpecSF.CharColorPaletteIndexCount) * 2)) + (defIndex);
         }
 
         public CharColorEntity GetColorEntity(EntityType srcType, int colorIndex)
