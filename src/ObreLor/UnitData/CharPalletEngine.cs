@@ -119,9 +119,10 @@ namespace ObreLor.UnitData
         public int CalcPalletMapIndex(int colorIndex, int defIndex)
         {
             UnitSpecSF spec = this.spec.UnitSpecSF;
-            // defIndex multiplies the colour term, so defIndex 0 always yields only the unit base.
+            // defIndex is added to the colour term, selecting the slot within that colour. Each
+            // colour owns a block of 2 * index count entries.
             return (spec.UnitPalletNumGroups * (spec.CharColorPalletIndexCount * 2) * unit.Index) +
-                    (colorIndex * spec.CharColorPalletIndexCount) * (defIndex);
+                    (colorIndex * (spec.CharColorPalletIndexCount * 2)) + (defIndex);
         }
 
 
