@@ -11,10 +11,9 @@ namespace ObreLor.UnitData
         public const int PropertyStart = (int)PropertyType.TweakMotion;
         public const int ActionStart = (int)ActionType.NormalOperation;
         /// <summary>
-        /// Gives 23 - 10 = 13, which leaves out AttackDetails itself; the inclusive span would be
-        /// 14.
+        /// Gives 23 - 10 + 1 = 14, the inclusive span that counts AttackDetails itself.
         /// </summary>
-        public const int PropertyCount = (int)MaxPropertyType - (int)MinPropertyType;
+        public const int PropertyCount = (int)MaxPropertyType - (int)MinPropertyType + 1;
         /// <summary>
         /// Holds only while ActionType.None directly follows the last action, giving 10 actions
         /// numbered 0 to 9.
