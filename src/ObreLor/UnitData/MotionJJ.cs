@@ -48,7 +48,7 @@ namespace ObreLor.UnitData {
 		/// UpdateSpriteGroupMap reads the old address from ROM.
 		/// </summary>
 		public override void SetValue(string key, uint newValue) {
-			if (!buffered) {
+			if (!buffered && key == "spriteAddr") {
 				UpdateSpriteGroupMap(newValue);
 			}
 			base.SetValue(key, newValue);
@@ -61,12 +61,7 @@ namespace ObreLor.UnitData {
 
 		private void UpdateSpriteGroupMap(uint newValue) {
 			int offset = (int)NodeSpec.GetValueOffset(this.type, "spriteAddr");
-			uint oldValue;
-			if (!buffered) {
-				oldValue = gameSpec.Data.Get32((uint)(address + offset), 0);
-			} else {
-				oldValue = GetSuppleValue("spriteAddr").Value;
-			}
+			uint oldValue = gameSpec.Data.Get32((uint)(address + offset), 0);
 			// The map changes only when the address differs; the old entry is always removed
 			// first.
 			if (newValue != oldValue) {
