@@ -128,6 +128,12 @@ namespace ObreLor.UnitData
             UInt32 address = addresses[(int)type];
             UInt16 gCount;
 
+            // An address of 0 means the group is absent
+            if (address == 0)
+            {
+                return;
+            }
+
             // Nested group addresses were stored 4 bytes on, so subtracting 4 gives the map key.
             // Otherwise the 16-bit value 2 bytes before the group holds the last index, so the
             // count is that value plus 1.
