@@ -39,16 +39,16 @@ namespace ObreLor.User
 		}
 		
 		/// <summary>
-		/// The mod is appended to the list before the duplicate-name check. A rejected duplicate
-		/// therefore still stays in the list without a map entry.
+		/// The duplicate-name check runs before the mod is appended, so a rejected duplicate
+		/// is not added to the list.
 		/// </summary>
 		public void AddMod(ProgramMod newMod)
 		{
-			programMods.Add(newMod);
 			if (programModMap.ContainsKey(newMod.Name))
 			{
 				throw new InvalidOperationException("Mod already exists: " + newMod.Name);
 			}
+			programMods.Add(newMod);
 			programModMap[newMod.Name] = newMod;
 		}
 		
@@ -166,7 +166,10 @@ namespace ObreLor.User
 					}
 					// BinaryWriter.Write(byte[]) writes raw bytes with no length prefix. LoadData
 					// reads them back using the stored block size.
-					w.Write(programObject.PreviousData);
+					if (programData.Injected)
+					{
+						w.Write(programObject.PreviousData);
+					}
 				}
 			}
 		}
@@ -287,6 +290,7 @@ namespace ObreLor.User
 		public ProgramData(GameData.GameSpec spec, uint address, int length, uint[] srcPointers, bool isInjected)
 			:base(spec, address, length)
 		{
+			injected = isInjected;
 			pointers = srcPointers;
 		}
 		
@@ -769,10 +773,12 @@ namespace ObreLor.User
 			compiler.StartInfo.FileName = compilerFilename;
 			compiler.StartInfo.Arguments = "\"" + arguments + "\"";
 			compiler.Start();
+			string compilerOutput;
 			try
 			{
 				compiler.StandardInput.Flush();
 				compiler.StandardInput.Close();
+				compilerOutput = compiler.StandardOutput.ReadToEnd();
 				compiler.WaitForExit();
 			}
 			catch
@@ -781,7 +787,7 @@ namespace ObreLor.User
 			}
 			// Any console output from the assembler is treated as failure, and the working files
 			// are removed.
-			if (compiler.StandardOutput.ReadToEnd().Length > 0)
+			if (compilerOutput.Length > 0)
 			{
 				RemoveWorkingFiles();
 				throw new ProgramModException("Compiler Returned Unexpected Result");
