@@ -122,6 +122,8 @@ namespace SpriteCreator
             baseSpriteParams = srcBaseParams;
             tileGroups.AddRange(new TileGroup[srcBaseParams.TileGroupCount]);
             destinationMap = srcDestinationMap;
+            CapturedPixel = capturedPixel;
+            UncapturedPixel = uncapturedPixel;
             for (int i = 0; i < srcBaseParams.TileGroupCount; i++)
             {
                 tileData[i] = new Dictionary<int, byte[]>();
@@ -217,17 +219,23 @@ namespace SpriteCreator
             TileGroup newGroup = new TileGroup(tileX * 16 - xOffset , tileY * 16 - yOffset, 1, 1, 0, 0);
             newGroup.DataBlock = GetDataBlock(tileOffset, (uint)size);
             newGroup.OffsetInData = DestinationMap[index].Item2;
+            newGroup.FlipX = DestinationMap[index].Item3;
+            newGroup.FlipY = DestinationMap[index].Item4;
             tileGroups[index] = newGroup;
             currDestination += (uint)(existing ? 0 : size);
         }
 
         /// <summary>
         /// Returns the count of simulated groups. dataIndex marks that tile as already grouped
-        /// first, to see how the layout changes without it. tileGroupsSim is not cleared, so
-        /// repeated calls add to the count.
+        /// first, to see how the layout changes without it. tileGroupsSim is cleared first unless
+        /// clear is false, in which case repeated calls add to the count.
         /// </summary>
         public int CompleteUngroupedSimulated(bool clear = true, int dataIndex = -1)
         {
+            if (clear)
+            {
+                tileGroupsSim.Clear();
+            }
             var keys = groupedTiles.Keys.ToList();
             // The real grouping state is copied so the simulation never changes groupedTiles.
             for(int x = 0; x < groupedTiles.Count; x++)
