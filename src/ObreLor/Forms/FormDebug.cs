@@ -18,12 +18,12 @@ namespace ObreLor.Forms
         /// <summary>
         /// Consolidates and scrambles the data areas of each listed game, saves the combined image
         /// to the matching folder, then shows five stage pointer values in hex. gameSpecArray and
-        /// strArray are paired by index, so both must keep the same length and order.
+        /// saveFolders are paired by index, so both must keep the same length and order.
         /// </summary>
         private void btnScrambleSave_Click(object sender, EventArgs e)
         {
             GameSpec[] gameSpecArray = new GameSpec[1] { Globals.GameSpec3S };
-            string[] strArray = new string[1]
+            string[] saveFolders = new string[1]
       {
         "C:\\Emulator\\Arcade\\cps3emulator\\roms\\sfiii3\\"
       };
@@ -41,19 +41,14 @@ namespace ObreLor.Forms
                 // Runs after all rearranging and before saving, so the saved image follows the
                 // finished operation.
                 RecordSpaceGroup.OperationComplete(gameSpec);
-                gameSpec.Data.SaveRomData(strArray[index], RomType.COMBINED, true);
+                gameSpec.Data.SaveRomData(saveFolders[index], RomType.COMBINED, true);
                 // These reads happen after the save, so each box shows the first entry of its
                 // pointer table as it stands in the saved data.
-                uint num1 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.StageTileDetailPoniters[0]);
-                uint num2 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.StageDetailPointers[0]);
-                uint num3 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.SurfacePerPlatformPointers[0]);
-                uint num4 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.PaletteRedirectPrimaryPointers[0]);
-                uint num5 = gameSpec.Data.Get32(gameSpec.ParamStageSprite.PaletteRedirectSecondaryPointers[0]);
-                this.tb1.Text = num1.ToString("X8");
-                this.tb2.Text = num2.ToString("X8");
-                this.tb3.Text = num3.ToString("X8");
-                this.tb4.Text = num4.ToString("X8");
-                this.tb5.Text = num5.ToString("X8");
+                this.tb1.Text = gameSpec.Data.Get32(gameSpec.ParamStageSprite.StageTileDetailPoniters[0]).ToString("X8");
+                this.tb2.Text = gameSpec.Data.Get32(gameSpec.ParamStageSprite.StageDetailPointers[0]).ToString("X8");
+                this.tb3.Text = gameSpec.Data.Get32(gameSpec.ParamStageSprite.SurfacePerPlatformPointers[0]).ToString("X8");
+                this.tb4.Text = gameSpec.Data.Get32(gameSpec.ParamStageSprite.PaletteRedirectPrimaryPointers[0]).ToString("X8");
+                this.tb5.Text = gameSpec.Data.Get32(gameSpec.ParamStageSprite.PaletteRedirectSecondaryPointers[0]).ToString("X8");
             }
         }
 
