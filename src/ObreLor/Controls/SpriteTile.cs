@@ -138,7 +138,7 @@ namespace ObreLor.Controls
             if (b != null)
                 b.Dispose();
             b = new Bitmap(mainRect.Width, mainRect.Height);
-            Graphics g = Graphics.FromImage((Image)b);
+            Graphics g = Graphics.FromImage(b);
 
             for (int i = 0; i < spriteTileInfo.Count; i++)
             {
@@ -361,7 +361,7 @@ namespace ObreLor.Controls
 
             if (b != null)
             {
-                g.DrawImage((Image)b, dstRect, mainRect, GraphicsUnit.Pixel);
+                g.DrawImage(b, dstRect, mainRect, GraphicsUnit.Pixel);
             }
         }
     }

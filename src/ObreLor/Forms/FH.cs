@@ -294,15 +294,15 @@ namespace ObreLor.Forms
         }
 
         public static void RemoveAndFixIndex(ref ListBox sourceList, ref int indexReference, int[] indexesToRemove) {
-            RemoveAndFixIndex((object)sourceList, ref indexReference, indexesToRemove);
+            RemoveAndFixIndex(sourceList, ref indexReference, indexesToRemove);
         }
 
         public static void RemoveAndFixIndex(ref ComboBox sourceBox, ref int indexReference, int[] indexesToRemove) {
-            RemoveAndFixIndex((object)sourceBox, ref indexReference, indexesToRemove);
+            RemoveAndFixIndex(sourceBox, ref indexReference, indexesToRemove);
         }
 
         public static void RemoveAndFixIndex(ref CheckedListBox sourceCheckedListBox, ref int indexReference, int[] indexesToRemove) {
-            RemoveAndFixIndex((object)sourceCheckedListBox, ref indexReference, indexesToRemove);
+            RemoveAndFixIndex(sourceCheckedListBox, ref indexReference, indexesToRemove);
         }
         #endregion
         
