@@ -127,7 +127,7 @@ namespace ObreLor.Sprites
             if (map != null)
             {
                 gameSpec.Data.Set32(offset, map.GamePaletteOffset);
-                if (localIndexSize != 8)
+                if (localIndexSize != PaletteMapJJ.IndexSize)
                     gameSpec.Data.Set32(offset + 4, destinationList[paletteIndex]);
                 gameSpec.Data.Set32(offset + (uint)(localIndexSize - 4), map.Length);
             }
@@ -135,7 +135,7 @@ namespace ObreLor.Sprites
             {
                 gameSpec.Data.Set32(offset, 0);
                 gameSpec.Data.Set32(offset + 4, 0);
-                if (localIndexSize != 8)
+                if (localIndexSize != PaletteMapJJ.IndexSize)
                     gameSpec.Data.Set32(offset + 8, 0);
             }
         }

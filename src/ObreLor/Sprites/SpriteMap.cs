@@ -492,9 +492,9 @@ namespace ObreLor.Sprites
         void SetProperIndexSize()
         {
             if (mapType == typeof(PaletteMapSF))
-                properIndexSize = 12;
+                properIndexSize = PaletteMapSF.IndexSize;
             else if (mapType == typeof(PaletteMapJJ))
-                properIndexSize = 8;
+                properIndexSize = PaletteMapJJ.IndexSize;
             else
                 throw new Exception("Map Type not supported");
         }
