@@ -532,13 +532,13 @@ namespace ObreLor.GameData {
 
         #endregion
 
-        public UserMap GG(string guideSrc) {
+        public UserMap GetGuide(string guideSrc) {
             return GuideMaster.GetGuide(guideSrc);
         }
 
         public VariableHost Var {
             get {
-                return ((GuideVariable)GG("GuideVariable")).VarHost;
+                return ((GuideVariable)GetGuide("GuideVariable")).VarHost;
             }
         }
 
@@ -562,13 +562,13 @@ namespace ObreLor.GameData {
 
         public ObreLor.Data.RomPointerMap PointerMap {
             get {
-                return ((GuideRomPointer)GG("GuideRomPointer")).PointerMap;
+                return ((GuideRomPointer)GetGuide("GuideRomPointer")).PointerMap;
             }
         }
 
         public PropertyGuide PropertyGuide {
             get {
-                return (PropertyGuide)GG("PropertyGuide");
+                return (PropertyGuide)GetGuide("PropertyGuide");
             }
         }
 
