@@ -135,8 +135,10 @@ namespace ObreLor.Controls
             // The bitmap covers the union only. Each piece is shifted by -minX and -minY below so
             // the union's top-left lands at the bitmap origin.
             mainRect = new Rectangle(0, 0, (maxX - minX), (maxY - minY));
+            if (b != null)
+                b.Dispose();
             b = new Bitmap(mainRect.Width, mainRect.Height);
-            Graphics g = Graphics.FromImage((Image)b);
+            Graphics g = Graphics.FromImage(b);
 
             for (int i = 0; i < spriteTileInfo.Count; i++)
             {
@@ -151,6 +153,8 @@ namespace ObreLor.Controls
                 // over earlier ones, so list order sets the stacking.
                 g.DrawImage(spInfo.Bitmap, drawDestRect, spInfo.Sprite.RealPortion, GraphicsUnit.Pixel);
             }
+
+            g.Dispose();
         }
 
         private void SpriteTile_Click(object sender, EventArgs e)
@@ -357,7 +361,7 @@ namespace ObreLor.Controls
 
             if (b != null)
             {
-                g.DrawImage((Image)b, dstRect, mainRect, GraphicsUnit.Pixel);
+                g.DrawImage(b, dstRect, mainRect, GraphicsUnit.Pixel);
             }
         }
     }

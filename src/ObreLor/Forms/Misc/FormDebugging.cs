@@ -1697,10 +1697,9 @@ namespace ObreLor.Forms.Misc
 			var dtArray = rawDataHash.ToList().OrderByDescending(x => x.Value).ToList();
 			byte[] outHash = new byte[256];
 
-			// This assumes at least 128 distinct 16-bit values across both groups' tiles; with
-			// fewer, dtArray[i] throws. Entry i takes the i-th most frequent value, so the
-			// commonest value gets code 0.
-			for (int i = 0; i < 128; i++)
+			// Fewer than 128 distinct 16-bit values leave the remaining entries zero. Entry i takes
+			// the i-th most frequent value, so the commonest value gets code 0.
+			for (int i = 0; i < Math.Min(128, dtArray.Count); i++)
 			{
 				uint[] work = new uint[1];
 
@@ -1799,7 +1798,7 @@ namespace ObreLor.Forms.Misc
 			{
 				// This assumes SpriteGroups.Count does not exceed the length of referNames; with
 				// more groups, indexing referNames throws.
-				source = source + String.Format("\t[0x{0:X8}, \"{1}\"]" + (i== this.spec.SpriteGroups.Count-1 ? ",\r\n" : "\r\n"), this.spec.SpriteGroups[i],referNames[i]);
+				source = source + String.Format("\t[0x{0:X8}, \"{1}\"]" + (i== this.spec.SpriteGroups.Count-1 ? "\r\n" : ",\r\n"), this.spec.SpriteGroups[i],referNames[i]);
 			}
 			source = source + "]";
 			File.WriteAllText(@"C:\SF3\output11.txt", source);
