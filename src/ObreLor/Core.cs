@@ -116,15 +116,34 @@ namespace ObreLor {
                 throw new InvalidOperationException( "Loading Form already up" );
             }
             loadingThread = new Thread( () => {
-                a();
+                try {
+                    a();
+                }
+                catch ( Exception e ) {
+                    loadingError = e;
+                }
                 loadingForm.ForceClose();
                 loadingForm = null;
             } );
+            loadingError = null;
             loadingForm = new Loading();
             // The worker starts only once the form's handle exists, because UpdateLoadingForm uses
             // BeginInvoke on that form.
             loadingForm.HandleCreated += new EventHandler( OnFormHandleCreated );
             loadingForm.ShowDialog();
+            ShowLoadingError();
+        }
+
+        /// <summary>
+        /// The error that ended the last loading worker, reported once the loading form has closed.
+        /// </summary>
+        private static Exception loadingError = null;
+
+        private static bool ShowLoadingError() {
+            if ( loadingError != null ) {
+                MessageBox.Show( loadingError.Message, "Load Error", MessageBoxButtons.OK, MessageBoxIcon.Error );
+            }
+            return loadingError != null;
         }
 
         /// <summary>
@@ -142,8 +161,13 @@ namespace ObreLor {
             loadingGameSpec = null;
 
             loadingThread = new Thread( () => {
-                UpdateLoadingForm("Loading Project", "Loading Project");
-                loadingGameSpec = ProjectHandler.LoadProject(path);
+                try {
+                    UpdateLoadingForm("Loading Project", "Loading Project");
+                    loadingGameSpec = ProjectHandler.LoadProject(path);
+                }
+                catch ( Exception e ) {
+                    loadingError = e;
+                }
                 loadingForm.ForceClose();
                 loadingForm = null;
             } );
@@ -160,11 +184,16 @@ namespace ObreLor {
 
             // Worker order: load the ROM, then guide data, then Load, then close the form.
             loadingThread = new Thread( () => {
-                UpdateLoadingForm( "Loading Game", "Loading " + spec.Name );
-                LoadRom( spec, type, path );
+                try {
+                    UpdateLoadingForm( "Loading Game", "Loading " + spec.Name );
+                    LoadRom( spec, type, path );
 
-                spec.LoadGuideData();
-                spec.Load();
+                    spec.LoadGuideData();
+                    spec.Load();
+                }
+                catch ( Exception e ) {
+                    loadingError = e;
+                }
                 loadingForm.ForceClose();
                 loadingForm = null;
             } );
@@ -172,11 +201,12 @@ namespace ObreLor {
         }
 
         private static void ExecuteLoadForm() {
+            loadingError = null;
             loadingForm = new Loading();
             loadingForm.HandleCreated += new EventHandler( OnFormHandleCreated );
             // The spec is registered and selected only on OK, just before OnLoadGame, so handlers
-            // see it as current.
-            if ( loadingForm.ShowDialog() == DialogResult.OK ) {
+            // see it as current. A load that threw is reported instead.
+            if ( loadingForm.ShowDialog() == DialogResult.OK && !ShowLoadingError() ) {
 
                 // Game set now happens just in time for OnLoadGame event.
                 Globals.SetGameSpec( loadingGameSpec );

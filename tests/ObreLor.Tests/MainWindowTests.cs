@@ -24,10 +24,10 @@ namespace ObreLor.Tests
     internal static class MainWindow
     {
         /// <summary>
-        /// Runs a job that may show a modal window. When a load throws, Core's worker thread ends
-        /// without closing the Loading dialog (the test host keeps the process alive), and the
-        /// dialogs report errors in message boxes; the timer closes either, and the test fails
-        /// instead of waiting for good.
+        /// Runs a job that may show a modal window. Core and the dialogs report errors in message
+        /// boxes (a load that throws too, once its Loading dialog has closed); the timer closes
+        /// them, or a Loading dialog left by a worker that ended, and the test fails instead of
+        /// waiting for good.
         /// </summary>
         public static void Load(Action load)
         {
@@ -179,6 +179,26 @@ namespace ObreLor.Tests
             Assert.False(GameJJBA.CheckDirectory(dir, RomType.COMBINED));
             Assert.False(GameJJBA.CheckDirectory(dir, RomType.SEPARATED));
             Assert.False(GameJJBA.CheckDirectory(SyntheticRom.NewFolder(), RomType.COMBINED));
+        }
+
+        [Fact]
+        public void ARomFileThatCannotBeReadIsReportedAndTheGameIsNotOpened()
+        {
+            Main main = MainWindow.Start();
+            var rom = new JojoRom();
+            string dir = rom.Rom.WriteCombined();
+            File.WriteAllBytes(dir + rom.Rom.Spec.GetRomNamesCombinedM()[0], new byte[16]);
+            Assert.True(GameJJBA.CheckDirectory(dir, RomType.COMBINED));
+
+            // The load's error comes up in a message box, and the loading dialog closes.
+            Assert.True(MainWindow.Run(() => Core.StartLoadingForm(MainWindow.WithGuide(new GameJJBA(ProjectType.Game)), RomType.COMBINED, dir)));
+            Assert.Null(typeof(Core).GetField("loadingForm", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            Assert.Null(Globals.GameSpecJJBA);
+            Assert.Equal("No Game Selected", MainWindow.Status(main));
+
+            // The program goes on: the folder, once whole, opens.
+            rom.Rom.WriteCombined(dir);
+            Assert.Same(MainWindow.Open(dir, RomType.COMBINED), Globals.SelectedGameSpec);
         }
 
         [Fact]
