@@ -98,6 +98,14 @@ namespace ObreLor.Tests
                 Assert.Equal((ushort)((old & ~0x1F) | 31), spec.Data.Get16(SfPalette + 10));
                 // Only the selected colour changes.
                 Assert.Equal((ushort)((6 * 0x421) & 0x7FFF), spec.Data.Get16(SfPalette + 12));
+
+                // The next definition has no palette: there is none to clear or isolate.
+                var buttons = new[] { "btnClearPalette", "btnIsolate", "btnClearDef" }.Select(x => FormDriver.Get<Button>(shop, x));
+                Assert.All(buttons, x => Assert.True(x.Enabled));
+                var list = FormDriver.Get<ListView>(shop, "lvPaletteDef");
+                list.Items[0].Selected = false;
+                list.Items[1].Selected = true;
+                Assert.All(buttons, x => Assert.False(x.Enabled));
             }
             finally
             {

@@ -464,6 +464,9 @@ namespace ObreLor.Forms
 			rbAdjustColor.Enabled = enable;
 			rbSetColor.Enabled = enable;
 			btnLoadPalette.Enabled = enable;
+			btnClearPalette.Enabled = enable;
+			btnIsolate.Enabled = enable;
+			btnClearDef.Enabled = enable;
 		}
 
 		private void UpdateGroupEmpty()

@@ -76,6 +76,7 @@ namespace ObreLor.Forms
 				this.cbPalletGroup.Items.Add(i.ToString());
 			}
 
+			palletModifier = new PalletModifier(new ColorAdjuster(trackRed, trackGreen, trackBlue), palletControl);
 			palletModifier.Adjuster.SetLabels(lblR, lblG, lblB);
 			palletModifier.Adjuster.SetMode(TrackMode.AdjustMultiple);
 			palletModifier.PalletUpdated += OnChangePallet;
@@ -424,6 +425,9 @@ namespace ObreLor.Forms
 			this.rbAdjustColor.Enabled = enable;
 			this.rbSetColor.Enabled = enable;
 			this.btnLoadPallet.Enabled = enable;
+			this.btnClearPallet.Enabled = enable;
+			this.btnIsolate.Enabled = enable;
+			this.btnClearDef.Enabled = enable;
 		}
 
 		private void UpdateGroupEmpty()
