@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using ObreLor.Data;
 using ObreLor.GameData;
 using ObreLor.Project;
 using ObreLor.Records;
+using ObreLor.User.Supplement;
 using Xunit;
 
 namespace ObreLor.Tests
@@ -94,6 +96,28 @@ namespace ObreLor.Tests
             locked.Record.Parent.Lock();
             locked.Record.Parent.Consolidate();
             Assert.Equal(0x06600008u, locked.Address);
+        }
+
+        [Fact]
+        public void AReferenceLabelIsKeptOnlyWhenValidAndItsListenersRunWhenItsRecordMoves()
+        {
+            var spec = new GameJJBA(ProjectType.Game);
+            var references = (ReferenceGroup)spec.MasterList.GetSupplement("ReferenceGroup");
+            RecordableArray array = NewArray(spec, 0x06300000, 0x06310000);
+            spec.RecordMaster.ProgramSpace.CreateSpace(0x06400000, 0x06400100, false);
+
+            // A label without a dot, or a pair already used, is refused and nothing is stored.
+            Assert.Throws<InvalidOperationException>(() => references.Set(0x06300000, "Mod"));
+            references.Set(0x06300000, "Mod.Table");
+            Assert.Throws<ArgumentException>(() => references.Set(0x06310000, "Mod.Table"));
+            Assert.False(references.Exists(0x06310000));
+
+            int moved = 0;
+            references.AddMoveAction("Mod.Table", () => moved++);
+            array.Resize(0x10);
+
+            Assert.Equal(0x06400000u, references.GetAddress("Mod.Table"));
+            Assert.Equal(1, moved);
         }
 
         [Fact]

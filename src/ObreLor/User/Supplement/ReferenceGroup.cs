@@ -67,8 +67,6 @@ namespace ObreLor.User.Supplement
 
         public override void Set(uint address, string value)
         {
-            base.Set(address, value);
-
             string parent, child;
 
             {
@@ -90,6 +88,8 @@ namespace ObreLor.User.Supplement
                 throw new ArgumentException("ReferenceGroup: Child key already exists: " + child);
             }
 
+            // Stored only once the value has passed the checks above.
+            base.Set(address, value);
             childKeys[parent].Add(child);
             
             // Every new label starts with an empty listener list.
@@ -142,9 +142,9 @@ namespace ObreLor.User.Supplement
             actionMap[key].Remove(srcAction);
         }
 
-        public override void OnUpdate(uint newAddress, uint oldAddress = uint.MaxValue)
+        public override void OnUpdate(uint oldAddress, uint newAddress = uint.MaxValue)
         {
-            base.OnUpdate(newAddress, oldAddress);
+            base.OnUpdate(oldAddress, newAddress);
             // After the base update, the listeners of the label now at newAddress run in the order
             // they were added.
             if (masterList.ContainsKey(newAddress))
