@@ -9,7 +9,7 @@ namespace ObreLor.Controls
     public class ProcessResultSet
     {
         /// <summary>
-        /// Seeded with all four result types, so the += in Add always finds the key for these four.
+        /// Seeded with every result type, so the += in Add always finds the key.
         /// </summary>
         public Dictionary<ProcessResultType, int> typeCounts = new Dictionary<ProcessResultType, int>();
 
@@ -44,11 +44,11 @@ namespace ObreLor.Controls
             this.typeCounts[ProcessResultType.Warning] = 0;
             this.typeCounts[ProcessResultType.Error] = 0;
             this.typeCounts[ProcessResultType.Info] = 0;
+            this.typeCounts[ProcessResultType.Undefined] = 0;
         }
 
         /// <summary>
-        /// The result is stored before its count is raised. A type outside the four seeded ones
-        /// throws KeyNotFoundException after it has already been added.
+        /// The result is stored before its count is raised.
         /// </summary>
         public void Add(ProcessResult newResult)
         {

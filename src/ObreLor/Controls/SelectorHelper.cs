@@ -273,9 +273,10 @@ namespace ObreLor.Controls
 
         public void AddTile(SpriteDisplayRefGroup refGroup, List<System.Drawing.Color[]> palettes, string tag)
         {
-            // An empty or null group adds a blank tile; a group with sprites adds nothing.
-            if (refGroup == null || refGroup.Count == 0)
-                this.selector.AddTile(-1, null, null, -1, tag);
+            // An empty or null group adds a blank tile; a group with sprites has them drawn in it.
+            this.selector.AddTile(-1, null, null, -1, tag);
+            if (refGroup != null && refGroup.Count > 0)
+                RefreshTile(this.selector.Tiles.Count - 1, refGroup, palettes);
 
             this.selector.UpdateTiles();
         }

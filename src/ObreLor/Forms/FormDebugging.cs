@@ -1625,7 +1625,7 @@ namespace ObreLor.Forms
 			};
 
 			for (int i = 0; i < this.spec.SpriteGroups.Count; i++)
-				returnData += string.Format("\t[0x{0:X8}, \"{1}\"]" + (i == this.spec.SpriteGroups.Count - 1 ? "\r\n" : ",\r\n"), this.spec.SpriteGroups[i], groupNames[i]);
+				returnData += string.Format("\t[0x{0:X8}, \"{1}\"]" + (i == this.spec.SpriteGroups.Count - 1 ? "\r\n" : ",\r\n"), this.spec.SpriteGroups[i].Address, groupNames[i]);
 
 			returnData += "]";
 

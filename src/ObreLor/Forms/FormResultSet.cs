@@ -90,12 +90,12 @@ namespace ObreLor.Forms
             if (showingMore)
             {
                 btnToggleShow.Text = "Show Less";
+                // Lifts the height cap that the collapsed state set, so the form can grow.
+                MaximumSize = new Size(int.MaxValue, int.MaxValue);
                 // This grows the form by the heights last measured when it collapsed, which
                 // restores the expanded size the user left it at.
                 Height += initialOptionsHeight + initialResultHeight;
                 this.MinimumSize = initialMinimumSize;
-                // Lifts the height cap that the collapsed state set.
-                MaximumSize = new Size(int.MaxValue, int.MaxValue);
             }
             else
             {

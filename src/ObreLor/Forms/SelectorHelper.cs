@@ -266,10 +266,11 @@ namespace ObreLor.Forms
 
         public void AddTile(SpriteDisplayRefGroup refGroup, List<Color[]> pallets, string tag)
         {
-            // Only an empty or missing group adds a placeholder tile; a non-empty group adds
-            // nothing here.
-            if ((refGroup == null) || (refGroup.Count == 0))
-                selector.AddTile(-1, null, null, -1, tag);
+            // An empty or missing group adds a placeholder tile; a non-empty group has its sprites
+            // drawn in it.
+            selector.AddTile(-1, null, null, -1, tag);
+            if ((refGroup != null) && (refGroup.Count > 0))
+                RefreshTile(selector.Tiles.Count - 1, refGroup, pallets);
             selector.UpdateTiles();
         }
 

@@ -27,6 +27,7 @@ namespace ObreLor.GameData
             // The 14 units are the 13 characters in UnitNames plus the one entry in MiscUnitNames.
             TotalUnitCount = 14;
             CharacterUnitCount = 13;
+            MissileUnitIndex = 13;
             UnitPalletAddressOffset = 0x6426B4C;
             // One pallet index holds two sides of 0x360 each, which makes 0x6C0.
             UnitPalletIndexSize = 0x6C0;

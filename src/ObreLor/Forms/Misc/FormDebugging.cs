@@ -1798,7 +1798,7 @@ namespace ObreLor.Forms.Misc
 			{
 				// This assumes SpriteGroups.Count does not exceed the length of referNames; with
 				// more groups, indexing referNames throws.
-				source = source + String.Format("\t[0x{0:X8}, \"{1}\"]" + (i== this.spec.SpriteGroups.Count-1 ? "\r\n" : ",\r\n"), this.spec.SpriteGroups[i],referNames[i]);
+				source = source + String.Format("\t[0x{0:X8}, \"{1}\"]" + (i== this.spec.SpriteGroups.Count-1 ? "\r\n" : ",\r\n"), this.spec.SpriteGroups[i].Address,referNames[i]);
 			}
 			source = source + "]";
 			File.WriteAllText(@"C:\SF3\output11.txt", source);

@@ -38,6 +38,8 @@ namespace ObreLor.GameData.Spec.SF {
 
             TotalUnitCount = 14;
             CharacterUnitCount = 13;            
+            // The missile follows the 13 characters.
+            MissileUnitIndex = 13;
 
             // This is the starting value only; RomLoadComplete replaces it with the value read
             // through UnitPalettePointers[0].
