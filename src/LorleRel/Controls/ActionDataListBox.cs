@@ -201,8 +201,8 @@ namespace LorleRel.Controls
 
         /// <summary>
         /// Each entry is inserted at the same position, so walking backwards keeps the source
-        /// order. For [A,B,C] at 5, C goes in first, then B, then A, leaving A,B,C. Types that
-        /// reach default get no row, so the list can hold fewer rows than the data has entries.
+        /// order. For [A,B,C] at 5, C goes in first, then B, then A, leaving A,B,C. Every node
+        /// type has a case, so each entry gets a row.
         /// </summary>
         public void InsertRange ( int position, Tuple<RawNodeType, DataNode>[] data )
         {
